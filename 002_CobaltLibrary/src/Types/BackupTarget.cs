@@ -1,0 +1,293 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+using TalveRa;
+
+namespace CobaltLibrary.Types
+{
+    /// <summary>
+    /// Describes where a backup is written as a drive root plus a path below it, with the volume
+    /// serial used to find the same drive again under a different letter.
+    /// </summary>
+    public class BackupTarget
+    {
+        private string mRoot = "";
+        private string mPathWithoutRoot = "";
+        /// <summary>
+        /// True by default, so reading Path looks the drive up again by serial before building the
+        /// full path.
+        /// </summary>
+        private bool mUseVolumeSerial = true;
+        /// <summary>
+        /// Zero means no serial is known; UpdateRoot and FindDrive never match on zero.
+        /// </summary>
+        private uint mVolumeSerialNumber = 0;
+
+        public bool UseVolumeSerial
+        {
+            get
+            {
+                return mUseVolumeSerial;
+            }
+            set
+            {
+                mUseVolumeSerial = value;
+            }
+        }
+
+        private string DirectorySeperator
+        {
+            get
+            {
+                return System.IO.Path.DirectorySeparatorChar.ToString();
+            }
+        }
+
+        /// <summary>
+        /// The root of the path (ex: "D:\")
+        /// </summary>
+        public string Root
+        {
+            get
+            {
+                return mRoot;
+            }
+            set
+            {
+                mRoot = value;
+
+                // if the set value is longer than 1 character then use .NET's
+                // path functions to get the path root
+                if (mRoot.Length > 1)
+                {
+                    mRoot = System.IO.Path.GetPathRoot(mRoot);
+                }
+
+                // if we still do not have a valid root ("D:\") then add the missing bits
+                if (mRoot.Length < 2)
+                {
+                    mRoot += ":\\";
+                }
+
+                // Makes sure the root always ends in a separator so Combine and the Remove in
+                // Path's setter work on the full root length.
+                if (!mRoot.EndsWith(DirectorySeperator))
+                {
+                    mRoot += DirectorySeperator;
+                }
+            }
+        }
+
+        public uint VolumeSerialNumber
+        {
+            get
+            {
+                return mVolumeSerialNumber;
+            }
+            set
+            {
+                mVolumeSerialNumber = value;
+            }
+        }
+
+        public string PathWithoutRoot
+        {
+            get
+            {
+                return mPathWithoutRoot;
+            }
+        }
+
+        public long FreeSpace
+        {
+            get
+            {
+                // Returns 0 when the drive is missing, not ready or the root is invalid, so
+                // callers cannot tell an empty drive from an absent one.
+                try
+                {
+                    DriveInfo i = new DriveInfo(Root);
+                    return i.AvailableFreeSpace;
+                }
+                catch
+                {
+                    return 0;
+                }
+            }
+        }
+
+        public long TotalSpace
+        {
+            get
+            {
+                try
+                {
+                    DriveInfo i = new DriveInfo(Root);
+                    return i.TotalSize;
+                }
+                catch
+                {
+                    return 0;
+                }
+            }
+        }
+
+        public bool IsDriveReady
+        {
+            get
+            {
+                try
+                {
+                    DriveInfo i = new DriveInfo(Root);
+                    return i.IsReady;
+                }
+                catch
+                {
+                    return false;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Full path to location of backup (ex: "D:\*everything goes here*")
+        /// </summary>
+        public string Path
+        {
+            get
+            {
+                // May rewrite Root to the drive letter where the serial is currently mounted, e.g.
+                // "E:\" after the drive was last seen as "D:\".
+                if (mUseVolumeSerial)
+                {
+                    UpdateRoot();
+                }
+
+                string p = System.IO.Path.Combine(mRoot, mPathWithoutRoot);
+
+                return p;
+            }
+            set
+            {
+                // Order matters: Root is taken from the full path before the root prefix is cut
+                // off, e.g. "D:\Backups\Work" gives Root "D:\" and "Backups\Work".
+                mPathWithoutRoot = value;
+                Root = System.IO.Path.GetPathRoot(mPathWithoutRoot);
+                mPathWithoutRoot = mPathWithoutRoot.Remove(0, Root.Length);
+                // Records the serial of the drive at the time the path is set so later lookups can
+                // follow the drive to a new letter.
+                mVolumeSerialNumber = FileSystem.GetVolumeSerialNumber(Root);
+            }
+        }
+
+        public bool DoesPathExist
+        {
+            get
+            {
+                // With the serial lookup on, only the drive's presence is checked, not the folder
+                // below the root.
+                if (mUseVolumeSerial)
+                {
+                    string drive = FindDrive(mVolumeSerialNumber);
+
+                    if (drive == null)
+                    {
+                        return false;
+                    }
+                    else
+                    {
+                        return true;
+                    }
+                }
+                else
+                {
+                    if (Directory.Exists(Root))
+                    {
+                        return true;
+                    }
+                }
+
+                return false;
+            }
+        }
+
+        public bool IsOpticalDrive
+        {
+            get
+            {
+                try
+                {
+                    DriveInfo i = new DriveInfo(Root);
+
+                    if (i.DriveType == DriveType.CDRom)
+                    {
+                        return true;
+                    }
+                    else
+                    {
+                        return false;
+                    }
+                }
+                catch
+                {
+                }
+
+                return false;
+            }
+        }
+
+        public void UpdateRoot()
+        {
+            // Without a known serial the current Root is left as it is.
+            if (VolumeSerialNumber != 0)
+            {
+                string drive = FindDrive(VolumeSerialNumber);
+
+                // If the drive is not plugged in, the last known root is kept.
+                if (drive != null)
+                {
+                    Root = drive;
+                }
+            }
+        }
+
+        public void Clear()
+        {
+            mPathWithoutRoot = "";
+            mVolumeSerialNumber = 0;
+            mRoot = "";
+        }
+
+        /// <summary>
+        /// Returns the root of the first drive whose serial matches, or null when none match or the
+        /// serial is zero.
+        /// </summary>
+        private static string FindDrive(uint VolumeSerialNumber)
+        {
+            string drive = "";
+
+            // get available drives
+            DriveInfo[] drives = DriveInfo.GetDrives();
+
+            // for each drive check the volume serial number
+            foreach (DriveInfo di in drives)
+            {
+                string workingroot = di.RootDirectory.FullName;
+                uint workingvolserialnumber = FileSystem.GetVolumeSerialNumber(workingroot);
+
+                if (workingvolserialnumber == VolumeSerialNumber)
+                {
+                    // Drives that report a zero serial, such as an empty optical drive, must not
+                    // match a target with no serial.
+                    if (workingvolserialnumber != 0)
+                    {
+                        drive = workingroot;
+                        return drive;
+                    }
+                }
+            }
+
+            return null;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace X3ActivationLibrary.Activation
+{
+    public class RemoteActivation
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using System.Windows.Forms;
+
+
+namespace X3ActivationLibrary.Portal
+{
+}
