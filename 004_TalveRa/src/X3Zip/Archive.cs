@@ -1517,7 +1517,7 @@ namespace TalveRa.X3Zip {
 		/// <summary>
 		/// This value is compared with the last 8 bytes of a file to recognise an archive.
 		/// </summary>
-		static ulong mSignature=Tools.MakeSignature("XZIPFILE");
+		static ulong mSignature=TalveRa.Tools.MakeSignature("XZIPFILE");
 		#endregion
 	}
 }
