@@ -34,7 +34,7 @@ namespace X3ActivationLibrary.KeyCode
 		/// Written first in every project file and checked first by LoadProject. Changing it makes
 		/// every earlier project file unreadable.
 		/// </summary>
-		static private readonly ulong FILESIGNATURE = Tools.MakeSignature("X3SKEYPR");
+		static private readonly ulong FILESIGNATURE = TalveRa.Tools.MakeSignature("X3SKEYPR");
 		static private readonly string DEFAULT_FILE_EXTENSION = "x3kp";
 		static public string DefaultProjectFileExtension
 		{
@@ -243,7 +243,7 @@ namespace X3ActivationLibrary.KeyCode
 
 			// This also strips the separator characters, so keys in any separator style, or with
 			// none, are accepted.
-			x = Tools.RemoveItemsFromString(UnformattedKeyCode, "`~!@#$%^&*()_+-=[]\\;',./{}:\"<>? ");
+			x = TalveRa.Tools.RemoveItemsFromString(UnformattedKeyCode, "`~!@#$%^&*()_+-=[]\\;',./{}:\"<>? ");
 
 			int requiredLength = GetKeyCodeRequiredLength(TotalGroups, ElementsPerGroup, Prefix1Length, Prefix2Length);
 			if (x.Length != requiredLength) //Invalid Parameter
@@ -295,7 +295,7 @@ namespace X3ActivationLibrary.KeyCode
 		{
 			string x;
 
-			x = Tools.RemoveItemsFromString(FormattedKeyCode, "`~!@#$%^&*()_+-=[]\\;',./{}:\"<>? ");
+			x = TalveRa.Tools.RemoveItemsFromString(FormattedKeyCode, "`~!@#$%^&*()_+-=[]\\;',./{}:\"<>? ");
 			return x;
 		}
 
@@ -408,14 +408,14 @@ namespace X3ActivationLibrary.KeyCode
 			return GetGroupSeperatorCharacter(GroupSeperator);
 		}
 		/// <summary>
-		/// Undefined falls back to a space. Any other unknown value yields '\0'.
+		/// Default falls back to a space. Any other unknown value yields '\0'.
 		/// </summary>
 		public static char GetGroupSeperatorCharacter(GroupSeperatorEnum GroupSeperator)
 		{
 			char seperator = '\0';
 
 			GroupSeperatorEnum seperatorType = GroupSeperator;
-			if (seperatorType == GroupSeperatorEnum.Undefined)
+			if (seperatorType == GroupSeperatorEnum.Default)
 			{
 				seperatorType = KeyCodeBuilder.DEFAULT_GROUP_SEPERATOR;
 			}
@@ -663,7 +663,7 @@ namespace X3ActivationLibrary.KeyCode
 					// Binary header: an 8-byte signature, the hash flag, then the key count.
 					// IsKeyCodeInFile reads these in this order, so both sides must change
 					// together.
-					outBinStm.Write(Tools.MakeSignature("X3KYCDFL"));
+					outBinStm.Write(TalveRa.Tools.MakeSignature("X3KYCDFL"));
 
 					outBinStm.Write(this.UseBinaryMD5);
 
@@ -779,18 +779,17 @@ namespace X3ActivationLibrary.KeyCode
 
 				if (outBinStm != null) { outBinStm.Flush(); }
 
-				// The shared list is passed to the UI thread while this loop keeps adding to it
-				// and clears it at the end.
+				// Progress events share the list this loop keeps adding to; Finished gets a copy.
 				RunEventKeyCodeFileBuild(this.KeyCodeFile, generatedKeyCodeList, key, (uint)j + 1, this.NumberOfKeysNeeded, EventKeyCodeFileBuildType.Generating);
 			}
 
 			this.mLastGenerationSuccessful = true;
-			RunEventKeyCodeFileBuild(this.KeyCodeFile, generatedKeyCodeList, "", this.NumberOfKeysNeeded, this.NumberOfKeysNeeded, EventKeyCodeFileBuildType.Finished);
 
 
 			if (outBinStm != null)			{ outBinStm.Close(); }
 			if (outStm != null)             { outStm.Close(); }
 			if (outStmLine != null)         { outStmLine.Close(); }
+			RunEventKeyCodeFileBuild(this.KeyCodeFile, new List<string>(generatedKeyCodeList), "", this.NumberOfKeysNeeded, this.NumberOfKeysNeeded, EventKeyCodeFileBuildType.Finished);
 
 			generatedKeyCodeList.Clear(); generatedKeyCodeList = null;
 			return true;
@@ -878,7 +877,7 @@ namespace X3ActivationLibrary.KeyCode
 			{
 				errorOccurred = true;
 			}
-			if (errorOccurred || sign != Tools.MakeSignature("X3KYCDFL") || keysTotal <= 0)
+			if (errorOccurred || sign != TalveRa.Tools.MakeSignature("X3KYCDFL") || keysTotal <= 0)
 			{
 				if (inBinStm != null) { inBinStm.Close(); }
 				return false;

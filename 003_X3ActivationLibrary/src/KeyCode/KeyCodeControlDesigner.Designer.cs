@@ -2,7 +2,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using TalveRa.UserInterface;
 
 namespace X3ActivationLibrary.KeyCode
 {

@@ -140,7 +140,7 @@ namespace X3ActivationLibrary.Portal
 
         private string FormatPortalAddress(string pWebAddress)
         {
-            if (!pWebAddress.StartsWith("http://", true, new System.Globalization.CultureInfo("en-US")))
+            if (!pWebAddress.StartsWith("http://", true, new System.Globalization.CultureInfo("en-US")) && !pWebAddress.StartsWith("https://", true, new System.Globalization.CultureInfo("en-US")))
             {
                 pWebAddress = pWebAddress.Insert(0, "http://");
             }
@@ -159,7 +159,10 @@ namespace X3ActivationLibrary.Portal
             if (!webAddress.IsFile)
             {
                 pWebAddress = pWebAddress.TrimEnd(new char[] { '/' });
-                pWebAddress += "/index.php";
+                if (!pWebAddress.EndsWith("/index.php", true, new System.Globalization.CultureInfo("en-US")))
+                {
+                    pWebAddress += "/index.php";
+                }
             }
             else if (!pWebAddress.EndsWith("/index.php", true, new System.Globalization.CultureInfo("en-US")))
             {
