@@ -9,7 +9,7 @@ namespace CobaltLibrary
 {
 	public partial class Alerts
 	{
-		private static ulong mSignature = Tools.MakeSignature("CBALERTS");
+		private static ulong mSignature = TalveRa.Tools.MakeSignature("CBALERTS");
 		private BindingList<Alert> mAlertList			= new BindingList<Alert>();
 		private bool			mAutoSave 				= true;
 		private string			mLoadedFile				= "";
@@ -17,7 +17,7 @@ namespace CobaltLibrary
 		public Alerts(Engine Engine)
 		{
 			this.Engine = Engine;
-			// Every add and remove goes through this handler, which raises the events and does the
+			// Every add and remove goes through this handler, which raises the add event and does the
 			// autosave, so callers never have to.
 			mAlertList.ListChanged += new ListChangedEventHandler(mAlertList_ListChanged);
 		}
@@ -25,8 +25,8 @@ namespace CobaltLibrary
 		{
 			Alert	ra = null;
 
-			// For ItemDeleted, NewIndex points at where the removed item was, so it is either out
-			// of range or now holds the next alert; the event is not guaranteed the deleted one.
+			// For ItemDeleted, NewIndex points at where the removed item was, so RemoveAlert, which
+			// knows the removed alert, raises EventRemoveAlert.
 			if(e.NewIndex >= 0 && e.NewIndex < mAlertList.Count)
 				ra = mAlertList[e.NewIndex];
 
@@ -40,7 +40,6 @@ namespace CobaltLibrary
 						Save(LoadedFile);
 					return;
 				case ListChangedType.ItemDeleted:
-					RunEventRemoveAlert(ra);
 					if(AutoSave && LoadedFile.Length > 0)
 						Save(LoadedFile);
 					return;
@@ -99,6 +98,7 @@ namespace CobaltLibrary
 				return false;
 			//Removes alert from the list.
 			mAlertList.Remove(AlertToDelete);
+			RunEventRemoveAlert(AlertToDelete);
 			return true;
 		}
 		/// <summary>
@@ -123,7 +123,7 @@ namespace CobaltLibrary
 				alertsToDelete = new Alert[AlertList.Count];
 				AlertList.CopyTo(alertsToDelete, 0);
 				foreach(Alert ra in alertsToDelete)
-					AlertList.Remove(ra);
+					RemoveAlert(ra);
 			}
 			else
 			{
@@ -135,7 +135,7 @@ namespace CobaltLibrary
 					if(ra.Backup == b)
 						alertsToDelete.Add(ra);
 				foreach(Alert ra in alertsToDelete)
-					AlertList.Remove(ra);
+					RemoveAlert(ra);
 			}
 			if(AutoSave && LoadedFile.Length > 0)
 				Save(LoadedFile);

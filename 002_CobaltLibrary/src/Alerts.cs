@@ -64,8 +64,8 @@ namespace CobaltLibrary
 		/// </summary>
 		public event EventRemoveAlertDelegate EventRemoveAlert;
 		/// <summary>
-		/// Raises EventRemoveAlert; the alert passed may be null because the item is already gone
-		/// from the list.
+		/// Raises EventRemoveAlert for an alert just removed from the list; called from
+		/// RemoveAlert.
 		/// </summary>
 		private void RunEventRemoveAlert(Alert Alert)
 		{

@@ -145,9 +145,8 @@ namespace CobaltLibrary
 					// Speed is bytes since the last event divided by seconds since then: 1048576
 					// bytes over 500 ms gives 2097152 bytes/second.
 					mSpeed = (float)(lastbytes) / (float)((float)Stopwatch.ElapsedMilliseconds / (float)1000);
-					// Start resumes without resetting, so ElapsedMilliseconds keeps growing across
-					// events rather than measuring from the last one.
-					Stopwatch.Start();
+					// Restart begins from zero, so ElapsedMilliseconds measures from the last event.
+					Stopwatch.Restart();
 
 					mBackup = b;
 					mFile = f;

@@ -571,7 +571,7 @@ namespace CobaltLibrary
 
 		/// <summary>
 		/// Returns an empty array when not initialized or when the chosen filter string is empty.
-		/// Splitting on single spaces keeps empty entries, so "doc  txt" gives "doc", "", "txt".
+		/// Empty entries are dropped, so "doc  txt " gives "doc", "txt".
 		/// </summary>
 		public string[] GetFilteredTypes(BackupFilter FilterType)
 		{
@@ -586,10 +586,10 @@ namespace CobaltLibrary
 			switch (FilterType)
 			{
 				case BackupFilter.Exclude:
-					items = FilterExclude.Split(separator.ToCharArray());
+					items = FilterExclude.Split(separator.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 					break;
 				case BackupFilter.Include:
-					items = FilterInclude.Split(separator.ToCharArray());
+					items = FilterInclude.Split(separator.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 					break;
 			}
 
@@ -599,7 +599,7 @@ namespace CobaltLibrary
 
 		/// <summary>
 		/// Leading dots are stripped and the match ignores case, so ".TXT" matches a "txt" entry.
-		/// An empty extension matches only an empty entry in the filter string.
+		/// An empty extension matches no entry.
 		/// </summary>
 		public bool IsFilteredType(string FileExtension, BackupFilter FilterType)
 		{
@@ -756,9 +756,8 @@ namespace CobaltLibrary
 					// job in February 2001 lands on the 28th.
 					dtResult = new DateTime(dtResult.Year, dtResult.Month, 1, dtResult.Hour, dtResult.Minute, 0);
 
-					// Only the day is compared, so a day that equals FromDate's day stays in this
-					// month even when the hour has already passed.
-					if (this.DayOfMonth < FromDate.Day) dtResult = dtResult.AddMonths(1);
+					// Moves to next month when this month's slot, its day clamped, is not after FromDate.
+					if (dtResult.AddDays(Math.Min(this.DayOfMonth, DateTime.DaysInMonth(dtResult.Year, dtResult.Month)) - 1) <= FromDate) dtResult = dtResult.AddMonths(1);
 
 					int iMaxDays = DateTime.DaysInMonth(dtResult.Year, dtResult.Month);
 					if (this.DayOfMonth > iMaxDays) dtResult = dtResult.AddDays(iMaxDays - 1);
@@ -961,8 +960,7 @@ namespace CobaltLibrary
 
 
 		/// <summary>
-		/// Counts folder entries in the result as well as files. Their Size is added too, so
-		/// FileCount is higher than the number of files.
+		/// Counts the files in the result and adds up their Size; folder entries are skipped.
 		/// </summary>
 		public BackupStatistics GetBackupStatistics()
 		{
@@ -975,6 +973,7 @@ namespace CobaltLibrary
 			for (int i = 0; i < SourceFiles.Count; i++)
 			{
 				BackupFile f = SourceFiles[i];
+				if (f.IsFolder) continue;
 
 				sdResult.FileCount++;
 				sdResult.Size += (long)f.Size;

@@ -282,10 +282,8 @@ namespace CobaltLibrary
 						else
 							return backup;
 					}
-					// This is an exact DateTime comparison including seconds and ticks, so a value
-					// taken straight from DateTime.Now usually won't match unless it has been
-					// rounded first.
-					if(DateTime.Compare(dt, backup.ScheduledTime) == 0)
+					// Compared to the minute, so seconds and ticks are ignored.
+					if(dt.Ticks / TimeSpan.TicksPerMinute == backup.ScheduledTime.Ticks / TimeSpan.TicksPerMinute)
 						return backup;
 				}
 				//not found

@@ -278,18 +278,15 @@ namespace CobaltLibrary
                 mItems.Add(oLogItem);
             }
 
-            // On corruption the items read before the bad entry stay in memory. The corruption
-            // notice is written to the file first, then Clear empties both the list and the file,
-            // notice included.
+            // On corruption Clear empties both the list and the file, then the corruption notice is
+            // written to the new log.
             if (bIsCorrupt && !IgnoreCorruption)
             {
-                this.Add(new CobaltLibrary.Types.CobaltLogItem(Types.CobaltLogCode.LogCorruption, this.File, "Your log file was corrupted so any previous log information had to be cleared. A new log file will be created"));
-                // Clear runs after Add, so on success the corruption notice is gone from the file.
-                // It survives only if Clear fails.
                 if (!this.Clear())
                 {
                     this.Add(new CobaltLibrary.Types.CobaltLogItem(Types.CobaltLogCode.LogResetFailed, this.File, string.Format("A new log file could not be created! You may get this log code every time you restart the program. You can try deleting \"{0}\" on your own to solve this problem.", this.File)));
                 }
+                this.Add(new CobaltLibrary.Types.CobaltLogItem(Types.CobaltLogCode.LogCorruption, this.File, "Your log file was corrupted so any previous log information had to be cleared. A new log file will be created"));
             }
 
             oReader = null;
@@ -405,11 +402,12 @@ namespace CobaltLibrary
             oWriter = null;
             oReader = null;
 
-            // The trim result is ignored. A false return here usually just means the log is still
-            // under the limit.
-            this.TruncateToMaxSize();
-
-            RunEventLogChange(Types.CobaltLogChangeType.ItemAdded, pItem);
+            // A trim raises TruncatedToMax, whose listeners rebuild from Items with the new item,
+            // so ItemAdded is raised only when nothing was trimmed.
+            if (!this.TruncateToMaxSize())
+            {
+                RunEventLogChange(Types.CobaltLogChangeType.ItemAdded, pItem);
+            }
 
             return true;
         }

@@ -372,8 +372,8 @@ namespace CobaltLibrary
                 StopBackup(true);
             }
 
-            // Setting Disable leaves the engine disabled after an import whether it succeeds or
-            // fails, until a caller enables it again.
+            // The engine is disabled while the file is replaced, then set back as it was.
+            bool WasDisabled = Disable;
             Disable = true;
 
             CobaltFile.Close();
@@ -401,9 +401,11 @@ namespace CobaltLibrary
                 {
                 }
 
+                Disable = WasDisabled;
                 return false;
             }
 
+            Disable = WasDisabled;
             return true;
         }
 
@@ -571,11 +573,11 @@ namespace CobaltLibrary
                     if (TalveRa.X3Zip.Tools.ChecksumCompare(Checksum1, Checksum2))
                     {
                         BackupBytesCopied += fi.Length;
-                        RunEventBackupFileCopyProgress(b, Source, fi.Length, fi.Length, BackupBytesCopied, BackupTotalBytes, LastTotalBytesCopied);
-                        // The running progress counter is passed on and then rebuilt from the new
-                        // total. For example, with a total of 100 and a previous value of 40, the
-                        // next value becomes 60.
-                        LastTotalBytesCopied = BackupBytesCopied - LastTotalBytesCopied;
+                        RunEventBackupFileCopyProgress(b, Source, fi.Length, fi.Length, BackupBytesCopied, BackupTotalBytes, BackupBytesCopied - LastTotalBytesCopied);
+                        // The event gets the bytes since the one before, then the total is kept for
+                        // the next. For example, with a total of 100 and a previous total of 40, the
+                        // event gets 60.
+                        LastTotalBytesCopied = BackupBytesCopied;
 
                         return BackupCopyError.Success;
                     }
@@ -642,9 +644,9 @@ namespace CobaltLibrary
             int BytesToRead = 0;
             long TotalBytesRead = 0;
             long FileBytesWritten = 0;
-            // The loop ends when BytesLeft reaches zero. A file that shrinks while being read
-            // makes Read return 0, which leaves BytesLeft unchanged. A zero-length file still
-            // makes one pass with a read of 0 bytes.
+            // The loop ends when BytesLeft reaches zero, or when Read returns 0 because the file
+            // shrank while being read. A zero-length file still makes one pass with a read of 0
+            // bytes.
             long BytesLeft = fi.Length;
 
             do
@@ -694,10 +696,9 @@ namespace CobaltLibrary
                 BytesLeft -= BytesRead;
                 BackupBytesCopied += BytesRead;
 
-                RunEventBackupFileCopyProgress(b, Source, FileBytesWritten, fi.Length, BackupBytesCopied, BackupTotalBytes, LastTotalBytesCopied);
-                // The same update is repeated after every buffer, so the value passed to the next
-                // progress event depends on the order of these two lines.
-                LastTotalBytesCopied = BackupBytesCopied - LastTotalBytesCopied;
+                RunEventBackupFileCopyProgress(b, Source, FileBytesWritten, fi.Length, BackupBytesCopied, BackupTotalBytes, BackupBytesCopied - LastTotalBytesCopied);
+                // The same update is repeated after every buffer.
+                LastTotalBytesCopied = BackupBytesCopied;
 
                 // Stop is checked after each buffer so cancelling takes effect within one 16 KB
                 // block. The partly written target is deleted so no truncated copy remains.
@@ -716,11 +717,11 @@ namespace CobaltLibrary
 
                     // Breaking out falls through to the Close calls below on streams already
                     // closed, and the method still returns Success. The caller then sees
-                    // mShouldStopBackup and ends the loop.
+                    // mShouldStopBackup, marks the run Incomplete and ends the loop.
                     break;
                 }
 
-            } while (BytesLeft > 0);
+            } while (BytesLeft > 0 && BytesRead > 0);
 
             fi = null;
             fsSource.Close();
@@ -795,9 +796,8 @@ namespace CobaltLibrary
             if ((CurrentBackup == null) ||
                 (!CurrentBackup.IsInitialized))
             {
-                // This call runs on the backup thread and waits on mBackupThread, which is this
-                // same thread, so it reaches the 10 s timeout and Abort before returning.
-                StopBackup();
+                // This runs on the backup thread itself, so it must not wait for that thread.
+                StopBackup(false);
                 CobaltLog.Add(new CobaltLogItem(CobaltLibrary.Types.CobaltLogCode.BackupStartFailed, string.Empty, string.Format("Backup thread tried to start, but the object to backup did not exist.")));
                 return;
             }
@@ -810,8 +810,7 @@ namespace CobaltLibrary
                 RunEventBackupStarted(CurrentBackup);
                 CobaltLog.Add(new CobaltLogItem(CurrentBackup.Name, CobaltLibrary.Types.CobaltLogCode.BackupStartSuccess, string.Empty, string.Format("Backup started successfully.")));
 
-                // If the target folder cannot be created, the method returns early without
-                // reaching StopBackup, so mIsBackupInProgress stays true.
+                // If the target folder cannot be created, the run ends here as MissingTarget.
                 if (!Directory.Exists(CurrentBackup.BackupTarget.Path))
                 {
                     try
@@ -825,6 +824,7 @@ namespace CobaltLibrary
                         CreateAlertsForBackup(CurrentBackup, null);
                         RunEventBackupEnded(CurrentBackup);
                         RunEventBackupFailed(CurrentBackup);
+                        StopBackup(false);
                         return;
                     }
                 }
@@ -863,7 +863,11 @@ namespace CobaltLibrary
                 {
                     if (ExitLoop)
                     {
-                        CurrentBackup.Status = BackupStatus.Incomplete;
+                        // A failure status already set, such as NotEnoughFreeSpace, is kept.
+                        if (CurrentBackup.Status >= BackupStatus.NeverCompleted)
+                        {
+                            CurrentBackup.Status = BackupStatus.Incomplete;
+                        }
                         break;
                     }
 
@@ -932,6 +936,7 @@ namespace CobaltLibrary
 
                     if (mShouldStopBackup)
                     {
+                        CurrentBackup.Status = BackupStatus.Incomplete;
                         CobaltLog.Add(new CobaltLogItem(CurrentBackup.Name, CobaltLibrary.Types.CobaltLogCode.UserAction, string.Empty, string.Format("Backup was aborted, cancelled, or you exited Cobalt while a backup was in progress. You may just have selected cancel.")));
                         break;
                     }
@@ -939,9 +944,9 @@ namespace CobaltLibrary
 
                 // Update properties of the backup so GUI can see what is going on
                 CurrentBackup.LastCompleted = DateTime.Now;
-                // A status still None after the loop means nothing set an error, so it is treated
-                // as a clean run.
-                if (CurrentBackup.Status == BackupStatus.None)
+                // A status still NeverCompleted after the loop means nothing set an error, so it is
+                // treated as a clean run.
+                if (CurrentBackup.Status == BackupStatus.NeverCompleted)
                 {
                     CurrentBackup.Status = BackupStatus.Clear;
                 }
@@ -1040,7 +1045,8 @@ namespace CobaltLibrary
             }
             catch
             {
-                // The in-progress flag and mCurrentBackup are left set on this path.
+                // The in-progress flag and mCurrentBackup are reset so later backups can start.
+                StopBackup(false);
                 return StartBackupResult.FailedToStartBackupThread;
             }
 

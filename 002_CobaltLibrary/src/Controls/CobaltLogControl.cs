@@ -9,7 +9,6 @@ using TalveRa;
 
 using CobaltLibrary.Events;
 using CobaltLibrary.Types;
-using CobaltLibrary.Errors;
 
 namespace CobaltLibrary.Controls
 {
@@ -113,7 +112,7 @@ namespace CobaltLibrary.Controls
             if (mLog == null) { return; }
 
             labelLogStatistics.Text = string.Format("{0} / {1}", mLog.Items.Count,
-                                                                 Tools.FormatFileSize(mLog.LogSize()));
+                                                                 TalveRa.Tools.FormatFileSize(mLog.LogSize()));
         }
 
 
@@ -169,8 +168,8 @@ namespace CobaltLibrary.Controls
             // makes every column Index a valid subitem index.
             for (int i = 0; i < listView.Columns.Count; i++) { item.SubItems.Add(string.Empty); }
 
-            item.SubItems[mColumnType.Index].Text = Tools.AddSpacesToEnum(pLogItem.CodeType);
-            item.SubItems[mColumnDetailedType.Index].Text = Tools.AddSpacesToEnum(pLogItem.Code);
+            item.SubItems[mColumnType.Index].Text = TalveRa.Tools.AddSpacesToEnum(pLogItem.CodeType);
+            item.SubItems[mColumnDetailedType.Index].Text = TalveRa.Tools.AddSpacesToEnum(pLogItem.Code);
 
             if (pLogItem.IsFailure())
             {
@@ -220,8 +219,8 @@ namespace CobaltLibrary.Controls
                 return;
             }
 
-            labelCodeType.Text = Tools.AddSpacesToEnum(item.CodeType);
-            labelCode.Text = Tools.AddSpacesToEnum(item.Code);
+            labelCodeType.Text = TalveRa.Tools.AddSpacesToEnum(item.CodeType);
+            labelCode.Text = TalveRa.Tools.AddSpacesToEnum(item.Code);
             labelBackupName.Text = item.BackupName;
             labelFileName.Text = Path.GetFileName(item.ProblemPath);
             textExtraInformation.Text = item.ExtraInformation;

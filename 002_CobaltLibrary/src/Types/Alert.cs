@@ -157,7 +157,7 @@ namespace CobaltLibrary.Types
                         {
                             return String.Format(
                                 "The drive you selected for this backup needs at least {0} of free space. You might need to upgrade your drive or delete unneeded files.",
-                                Tools.FormatFileSize((long)NeededFreeSpace));
+                                TalveRa.Tools.FormatFileSize((long)NeededFreeSpace));
                         }
                         else
                         {

@@ -10,6 +10,7 @@ namespace CobaltLibrary.Types
         Incomplete,
         MissingTarget,
         NotEnoughFreeSpace,
-        Error
+        Error,
+        TestAlert
     }
 }

@@ -17,6 +17,7 @@ namespace CobaltLibrary.Types
         Incomplete = -2,
         MissingTarget = -3,
         NotEnoughFreeSpace = -4,
-        Error = -5
+        Error = -5,
+        InProgress = 2
     }
 }

@@ -64,8 +64,8 @@ namespace CobaltLibrary.Types
                     mRoot = System.IO.Path.GetPathRoot(mRoot);
                 }
 
-                // if we still do not have a valid root ("D:\") then add the missing bits
-                if (mRoot.Length < 2)
+                // if we still do not have a valid root ("D:\" or "/") then add the missing bits
+                if (mRoot.Length < 2 && mRoot != DirectorySeperator)
                 {
                     mRoot += ":\\";
                 }
