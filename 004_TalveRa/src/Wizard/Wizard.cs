@@ -144,12 +144,12 @@ namespace TalveRa.Wizard
                     ActivatePage(-1);
                     return;
                 }
-                if (mPages.Contains(value))
+                if (!mPages.Contains(value))
                 {
-                    throw new ArgumentOutOfRangeException("ActivePage", value, "The page is now owned by this collection.");
+                    throw new ArgumentOutOfRangeException("ActivePage", value, "The page is not owned by this collection.");
                 }
 
-                ActivatePage(ActivePage);
+                ActivatePage(value);
             }
         }
 

@@ -683,7 +683,8 @@ namespace TalveRa.X3Zip {
 				// branch below can delete a file it just created.
 				mFileStream = new FileStream(File, FileMode.OpenOrCreate, fa, fs);
 				mBinaryReader = new BinaryReader(mFileStream);
-				mBinaryWriter = new BinaryWriter(mFileStream);
+				// A BinaryWriter refuses a stream it cannot write, so a read-only archive has none.
+				mBinaryWriter = ReadOnly ? null : new BinaryWriter(mFileStream);
 			}catch {
 				Close();
 				return false;

@@ -286,6 +286,7 @@ namespace TalveRa.X3Zip
 			if (mArchive.IsNew == true)
 			{
 				mHeader.Version = Version;
+				mHeader.Signature = (long)Signature;
 				// Size serializes the header into a scratch stream and measures it. The header is
 				// a long plus two ints, so this is 8 + 4 + 4 = 16 bytes.
 				mHeader.ResourceHeaderSize = mHeader.Size;
@@ -309,7 +310,7 @@ namespace TalveRa.X3Zip
 			}
 			else
 			{
-				if(IsResourceFile() == true)
+				if(IsResourceFile() == false)
 				{
 					mArchive.Close(false);
 					return false;
@@ -383,7 +384,9 @@ namespace TalveRa.X3Zip
 				return false;
 			}
 
-			return IsResourceFile(TempArchive);
+			bool Results = IsResourceFile(TempArchive);
+			TempArchive.Close(false);
+			return Results;
 		}
 
 		/// <summary>

@@ -79,10 +79,13 @@ namespace TalveRa.X3Zip
 
 		/// <summary>
 		/// The parent of an archive path: "Folder\Sub\File.txt" gives "Folder\Sub", and a path of
-		/// one segment gives "".
+		/// one segment gives "". An empty path has no parent and gives null, which ends Archive's
+		/// walk up a folder path.
 		/// </summary>
 		public static string GetFilePath(string ArchivePath)
 		{
+			if (ArchivePath.Length == 0)
+				return null;
 			int Last = ArchivePath.LastIndexOfAny(new char[] { '\\', '/' });
 			return Last < 0 ? "" : ArchivePath.Substring(0, Last);
 		}

@@ -314,10 +314,10 @@ namespace TalveRa.X3Zip.Types
 		public long StartInfo;
 		public int DirectorySize;
 		public int DirectoryStoredSize;
-		public int ZipHeaderSize;
-		public ulong Signature;
 		public string Name = "";
 		public byte[] ReservedData = new byte[0];
+		public int ZipHeaderSize;
+		public ulong Signature;
 	}
 
 	public class Entry : BaseType
