@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Cobalt;
 using CobaltLibrary;
-using CobaltLibrary.Helpers;
 
 namespace Cobalt
 {

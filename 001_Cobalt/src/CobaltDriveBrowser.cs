@@ -101,7 +101,7 @@ namespace Cobalt
             foreach (ListViewItem lvi in listDrives.Items)
             {
                 DriveInfo ddi = (DriveInfo)lvi.Tag;
-                if (ddi == di)
+                if (ddi.Name == di.Name)
                 {
                     return lvi;
                 }
@@ -166,7 +166,7 @@ namespace Cobalt
             {
                 DriveInfo ddi = (DriveInfo)lvi.Tag;
 
-                if (driveList.Contains(ddi) == false)
+                if (driveList.Exists(delegate(DriveInfo d) { return d.Name == ddi.Name; }) == false)
                     {
                         listDrives.Items.Remove(lvi);
                     }

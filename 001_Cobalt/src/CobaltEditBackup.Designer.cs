@@ -1380,7 +1380,7 @@ namespace Cobalt
             this.textExcludeFiles.Text = Backup.FilterExclude;
             switch (Backup.Filter)
             {
-                case CobaltLibrary.Types.BackupFilter.Disabled:
+                case CobaltLibrary.Types.BackupFilter.None:
                     this.checkIncludeFiles.Checked = false;
                     this.checkExcludeFiles.Checked = false;
                     break;
@@ -1398,7 +1398,7 @@ namespace Cobalt
 
             this.BackupEditorRefreshItemList();
 
-            if (TalveRa.Tools.GetOperatingSystem() >= TalveRa.Types.OperatingSystem.WindowsVista)
+            if (TalveRa.Tools.GetOperatingSystem() >= TalveRa.Types.OS.WindowsVista)
             {
                 this.toolAddOutlookExpress.ToolTipText = "Outlook Express is a part of " + TalveRa.Tools.GetOperatingSystemString() +
                     ". You may have Windows Live Mail / Windows Mail.";
@@ -1409,7 +1409,7 @@ namespace Cobalt
                 this.toolAddOutlookExpress.Enabled = true;
             }
 
-            if (TalveRa.Tools.GetOperatingSystem() < TalveRa.Types.OperatingSystem.WindowsVista)
+            if (TalveRa.Tools.GetOperatingSystem() < TalveRa.Types.OS.WindowsVista)
             {
                 this.toolAddVideo.ToolTipText = "There is not a Videos folder in " + TalveRa.Tools.GetOperatingSystemString();
                 this.toolAddVideo.Enabled = false;
@@ -1421,7 +1421,7 @@ namespace Cobalt
                 this.cmenuAddVideos.Enabled = true;
             }
 
-            if (TalveRa.Tools.GetOperatingSystem() < TalveRa.Types.OperatingSystem.WindowsVista)
+            if (TalveRa.Tools.GetOperatingSystem() < TalveRa.Types.OS.WindowsVista)
             {
                 this.toolAddDocuments.ToolTipText = "In " + TalveRa.Tools.GetOperatingSystemString() +
                     " the \"My Documents\" folder contains most other user folders.";
@@ -1435,7 +1435,7 @@ namespace Cobalt
 
         private void CheckForMyDocumentsOnPreVista()
         {
-            if (TalveRa.Tools.GetOperatingSystem() < TalveRa.Types.OperatingSystem.WindowsVista && Backup.IsMyDocumentsListed)
+            if (TalveRa.Tools.GetOperatingSystem() < TalveRa.Types.OS.WindowsVista && Backup.IsMyDocumentsListed)
             {
                 //  the backup config should not allow Pictures and Music.
 
@@ -1574,7 +1574,7 @@ namespace Cobalt
             else if (this.checkExcludeFiles.Checked)
             { cb.Filter = CobaltLibrary.Types.BackupFilter.Exclude; }
             else
-            { cb.Filter = CobaltLibrary.Types.BackupFilter.Disabled; }
+            { cb.Filter = CobaltLibrary.Types.BackupFilter.None; }
             cb.FilterInclude = this.textIncludeFiles.Text;
             cb.FilterExclude = this.textExcludeFiles.Text;
 
@@ -1879,7 +1879,7 @@ namespace Cobalt
 
         private void toolAddVideo_Click(object sender, EventArgs e)
         {
-            if (TalveRa.Tools.GetOperatingSystem() >= TalveRa.Types.OperatingSystem.WindowsVista)
+            if (TalveRa.Tools.GetOperatingSystem() >= TalveRa.Types.OS.WindowsVista)
             {
                 System.Text.StringBuilder ss = new System.Text.StringBuilder(260);
                 string s = "";

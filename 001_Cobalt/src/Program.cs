@@ -49,10 +49,9 @@ namespace Cobalt {
                 reader.Close();
                 reader.Dispose();
 
-                // Only single spaces separate switches. Any other token, including an empty one
-                // from doubled spaces or a trailing line break, reaches the default case and ends
-                // the program.
-                arguments.AddRange(line.Split(new char[] { ' ' }));
+                // Any white space separates switches; empty entries from doubled spaces or a
+                // trailing line break are dropped.
+                arguments.AddRange(line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
             }
 
             // Matching ignores case. The first unknown switch exits before settings are
