@@ -7,7 +7,7 @@ using System.IO.Compression;
 
 namespace TalveRa.ZLIB
 {
-	public class ZOutputStream : Stream
+	public class ZOutputStream
 	{
 		private Stream mOut;
 		private DeflateStream mDeflate;
@@ -38,7 +38,7 @@ namespace TalveRa.ZLIB
 			get { return mTotalOut; }
 		}
 
-		public override void Write(byte[] buffer, int offset, int count)
+		public void Write(byte[] buffer, int offset, int count)
 		{
 			if (mDeflate != null)
 				mDeflate.Write(buffer, offset, count);
@@ -46,7 +46,7 @@ namespace TalveRa.ZLIB
 				mCompressed.Write(buffer, offset, count);
 		}
 
-		public override void Flush()
+		public void Flush()
 		{
 			if (mDeflate != null)
 				mDeflate.Flush();
@@ -70,15 +70,6 @@ namespace TalveRa.ZLIB
 			}
 			mOut.Flush();
 		}
-
-		public override bool CanRead { get { return false; } }
-		public override bool CanSeek { get { return false; } }
-		public override bool CanWrite { get { return true; } }
-		public override long Length { get { throw new NotSupportedException(); } }
-		public override long Position { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-		public override int Read(byte[] buffer, int offset, int count) { throw new NotSupportedException(); }
-		public override long Seek(long offset, SeekOrigin origin) { throw new NotSupportedException(); }
-		public override void SetLength(long value) { throw new NotSupportedException(); }
 
 		/// <summary>Passes bytes on to the output stream, counting them, and never closes it.</summary>
 		private class Counter : Stream
