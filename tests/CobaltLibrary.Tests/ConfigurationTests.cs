@@ -47,5 +47,14 @@ namespace CobaltLibrary.Tests
 			Assert.Equal(StartBackupResult.Success, Run(Imported));
 			Assert.Same(Imported, Engine.CobaltFile.GetBackup(Imported.ScheduledTime.AddSeconds(25)));
 		}
+
+		[Fact]
+		public void DriveLetterDefaultFolderIsReadFromTheRootHere()
+		{
+			Engine.CobaltFile.DefaultTargetFolder = @"C:\Cobalt Backups";
+			Backup b = Engine.CobaltFile.CreateBackup("My Backup", "", true);
+			Assert.Equal("/Cobalt Backups/My Backup", b.BackupTarget.Path);
+			Assert.Equal("/", b.BackupTarget.Root);
+		}
 	}
 }

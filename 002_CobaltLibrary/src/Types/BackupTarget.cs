@@ -172,6 +172,10 @@ namespace CobaltLibrary.Types
                 // Order matters: Root is taken from the full path before the root prefix is cut
                 // off, e.g. "D:\Backups\Work" gives Root "D:\" and "Backups\Work".
                 mPathWithoutRoot = value;
+                // Where the separator is '/', "C:\Backups" is read as "/Backups", as MONO_IOMAP
+                // reads it for file calls.
+                if (DirectorySeperator == "/" && mPathWithoutRoot.Length > 1 && mPathWithoutRoot[1] == ':' && Char.IsLetter(mPathWithoutRoot[0]))
+                    mPathWithoutRoot = mPathWithoutRoot.Substring(2).Replace('\\', '/');
                 Root = System.IO.Path.GetPathRoot(mPathWithoutRoot);
                 mPathWithoutRoot = mPathWithoutRoot.Remove(0, Root.Length);
                 // Records the serial of the drive at the time the path is set so later lookups can
