@@ -730,13 +730,13 @@ namespace CobaltLibrary
 
 
 		/// <summary>
-		/// A start date today or earlier schedules from now. A later start date schedules from that
-		/// date and time.
+		/// A start date today or earlier schedules from now. A later start date schedules from a
+		/// minute before that date and time, so the start itself is the first run.
 		/// </summary>
 		public DateTime DetermineNextSchedule()
 		{
 			if (this.StartDate.Date <= DateTime.Now.Date ) return this.DetermineNextSchedule(DateTime.Now);
-			else return this.DetermineNextSchedule(this.StartDate);
+			else return this.DetermineNextSchedule(this.StartDate.AddMinutes(-1));
 		}
 
 
@@ -775,9 +775,9 @@ namespace CobaltLibrary
 						if (this.Hour > FromDate.Hour ||
 							(this.Hour == FromDate.Hour && this.Minute > FromDate.Minute))
 						{
-							// If the hour and minute haven't yet been exceeded, use today's date and time
-							// as the next scheduled backup.
-							dtResult = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, this.Hour, this.Minute, 0);
+							// If the hour and minute haven't yet been exceeded, use FromDate's date and the
+							// start time as the next scheduled backup.
+							dtResult = new DateTime(FromDate.Year, FromDate.Month, FromDate.Day, this.Hour, this.Minute, 0);
 						}
 						else
 						{

@@ -34,5 +34,26 @@ namespace CobaltLibrary.Tests
 			// Once its slot on its day has passed, the next one is next month.
 			Assert.Equal(new DateTime(2021, 4, 30, 14, 30, 0), Next(BackupInterval.Monthly, new DateTime(2021, 3, 31, 15, 0, 0)));
 		}
+
+		[Fact]
+		public void FutureStartDateIsTheFirstRun()
+		{
+			// A Wednesday at 8:00, at least two days ahead.
+			DateTime Start = DateTime.Today.AddDays(2 + ((int)DayOfWeek.Wednesday - (int)DateTime.Today.AddDays(2).DayOfWeek + 7) % 7).AddHours(8);
+			foreach (BackupInterval Interval in Enum.GetValues(typeof(BackupInterval)))
+			{
+				Backup b = new Backup();
+				b.Initialize();
+				b.StartDate = Start;
+				b.Interval = Interval;
+				b.WeekWednesday = true;
+				Assert.Equal(Start, b.DetermineNextSchedule());
+				// With only Monday ticked, a weekly backup starts on the Monday after.
+				b.WeekWednesday = false;
+				b.WeekMonday = true;
+				if (Interval == BackupInterval.Weekly)
+					Assert.Equal(Start.AddDays(5), b.DetermineNextSchedule());
+			}
+		}
 	}
 }
