@@ -107,9 +107,9 @@ namespace Cobalt {
             
             CobaltMainForm =  new CobaltMainForm();
             Application.Run(CobaltMainForm);
-            // Both of these run only after the main window closes. Every earlier return skips
-            // Settings.Save.
-            CobaltEngine.UnInitialize();
+            // Both of these run only after the main window closes; the engine is uninitialized only
+            // when it was initialized. Every earlier return skips Settings.Save.
+            if (CobaltEngine.IsInitialized) CobaltEngine.UnInitialize();
             Settings.Save();
         }
         /// <summary>
