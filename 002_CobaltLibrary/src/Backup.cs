@@ -745,7 +745,6 @@ namespace CobaltLibrary
 		{
 			// Uses FromDate's date with the start time's hour and minute, and zero seconds.
 			DateTime dtResult = new DateTime(FromDate.Year, FromDate.Month, FromDate.Day, this.Hour, this.Minute, 0);
-			DateTime dtNow = DateTime.Now;
 			DayOfWeek dowNow = FromDate.DayOfWeek;
 
 			switch (this.Interval)
