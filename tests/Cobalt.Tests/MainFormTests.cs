@@ -23,6 +23,8 @@ namespace Cobalt.Tests
 		public MainFormTests()
 		{
 			Windows.StartTrial();
+			// Mono's file dialog, when the folder it remembers is gone, looks for the desktop folder and stops on a message box.
+			Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
 			Program.Settings.UseTestSettings = true;
 			Program.Settings.Initialize();
 			Program.Settings.ConfigurationFile = Path.Combine(Folder, "Configuration.XML");

@@ -32,7 +32,8 @@ namespace Cobalt.Tests
 		/// <summary>
 		/// Runs Show, which opens a modal window, and from a timer on the window's thread runs one
 		/// step a tick once a window of type T is shown. A step that fails, or a window still open
-		/// after 20 seconds, closes every open window, so no test hangs on a modal box.
+		/// after 20 seconds, closes every open form, so no test hangs on a modal box. A message box that
+		/// Mono's file dialog opens over itself is not closed so.
 		/// </summary>
 		public static void Drive<T>(Action Show, params Action<T>[] Steps) where T : Form
 		{
