@@ -37,6 +37,12 @@ namespace TalveRa.Tests
 			Assert.Equal(new[] { Page[0], Page[1], Page[2], Page[1], Page[0] }, Activated);
 			Assert.True(Page[0].Visible);
 			Assert.False(Page[1].Visible);
+
+			// Outside the designer pages are added and removed without its services.
+			Steps.WizardAddPage();
+			Assert.Equal(4, Steps.Pages.Count);
+			Steps.WizardRemovePage(Page[1]);
+			Assert.False(Steps.Pages.Contains(Page[1]));
 			Window.Close();
 		}
 	}

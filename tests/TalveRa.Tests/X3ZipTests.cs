@@ -54,6 +54,27 @@ namespace TalveRa.Tests
 		}
 
 		[Fact]
+		public void FileThatIsNoArchiveOrIsDamagedIsRefusedAndReleased()
+		{
+			string Plain = Path.Combine(Folder, "plain.txt");
+			File.WriteAllText(Plain, "not an archive");
+			Archive Text = new Archive();
+			Assert.False(Text.Open(Plain, true));
+			Assert.False(Text.IsOpen);
+
+			// The reserved data's length field, 16 bytes from the end, damaged to claim 2 GB.
+			string Damaged = Path.Combine(Folder, "damaged.x3z");
+			Archive Zip = new Archive();
+			Assert.True(Zip.Open(Damaged));
+			Zip.Close();
+			byte[] Bytes = File.ReadAllBytes(Damaged);
+			BitConverter.GetBytes(int.MaxValue).CopyTo(Bytes, Bytes.Length - 16);
+			File.WriteAllBytes(Damaged, Bytes);
+			Assert.False(Zip.Open(Damaged, true));
+			Assert.False(Zip.IsOpen);
+		}
+
+		[Fact]
 		public void ExistingEntryIsRefused()
 		{
 			Archive Zip = new Archive();

@@ -526,18 +526,18 @@ namespace TalveRa.Wizard
             IDesignerHost service = (IDesignerHost)GetService(typeof(IDesignerHost));
             IComponentChangeService service2 = (IComponentChangeService)GetService(typeof(IComponentChangeService));
             // Creation and insertion form one designer transaction, so a single undo reverts both.
-            // This needs the designer services from the control's site.
-            DesignerTransaction transaction = service.CreateTransaction("Add Wizard Page");
+            // Outside the designer there are no designer services, and the page is made and added alone.
+            DesignerTransaction transaction = service == null ? null : service.CreateTransaction("Add Wizard Page");
 
-            WizardPage Page = (WizardPage)service.CreateComponent(typeof(WizardPage));
+            WizardPage Page = service == null ? new WizardPage() : (WizardPage)service.CreateComponent(typeof(WizardPage));
 
             // The changing and changed notifications bracket the collection edit so the designer
             // records and serializes the new Pages content.
-            service2.OnComponentChanging(ctrl, null);
+            if (service2 != null) service2.OnComponentChanging(ctrl, null);
             ctrl.Pages.Add(Page, AutoGenerateName);
-            service2.OnComponentChanged(ctrl, null, null, null);
+            if (service2 != null) service2.OnComponentChanged(ctrl, null, null, null);
 
-            transaction.Commit();
+            if (transaction != null) transaction.Commit();
 
             WizardUpdateCommandButtonAccessibility();
             WizardUpdateInfoBox();
@@ -552,6 +552,7 @@ namespace TalveRa.Wizard
             SizeF renderSizeBrandText = e.Graphics.MeasureString(BrandText, BrandTextFont);
             RectangleF renderRegionBrandText = new RectangleF(1, 0, renderSizeBrandText.Width, renderSizeBrandText.Height);
             e.Graphics.DrawString(BrandText, BrandTextFont, brushBrandText, renderRegionBrandText);
+            brushBrandText.Dispose();
         }
 
         private void panelCommand_Resize(object sender, EventArgs e)
@@ -955,17 +956,19 @@ namespace TalveRa.Wizard
             {
                 IDesignerHost service = (IDesignerHost)GetService(typeof(IDesignerHost));
                 IComponentChangeService service2 = (IComponentChangeService)GetService(typeof(IComponentChangeService));
-                DesignerTransaction transaction = service.CreateTransaction("Remove Page");
+                // Outside the designer there are no such services, and the page only leaves the
+                // collection.
+                DesignerTransaction transaction = service == null ? null : service.CreateTransaction("Remove Page");
 
-                service2.OnComponentChanging(this, null);
+                if (service2 != null) service2.OnComponentChanging(this, null);
                 mPages.Remove(Page);
-                service2.OnComponentChanged(this, null, null, null);
+                if (service2 != null) service2.OnComponentChanged(this, null, null, null);
 
                 // The component is destroyed after it leaves the collection, inside the same
                 // transaction, so undo restores both steps.
-                service.DestroyComponent(Page);
+                if (service != null) service.DestroyComponent(Page);
 
-                transaction.Commit();
+                if (transaction != null) transaction.Commit();
             }
 
             // The UI is refreshed even when Page was null or not in the collection.

@@ -231,14 +231,17 @@ namespace TalveRa.X3Zip {
 				return false;
 			}
 
-			if(!(fs.CanSeek))
+			if(!(fs.CanSeek)) {
+				fs.Close();
 				return false;
+			}
 
 			try {
 				// Signature is a ulong, so this seeks to the last 8 bytes. A file shorter than
 				// that makes the seek throw, and the method returns false.
 				fs.Seek(-1 * Marshal.SizeOf(Signature), SeekOrigin.End);
 			}catch {
+				fs.Close();
 				return false;
 			}
 			ulong Sig = 0;
@@ -247,6 +250,7 @@ namespace TalveRa.X3Zip {
 				br = new BinaryReader(fs);
 				Sig = br.ReadUInt64();
 			}catch {
+				fs.Close();
 				return false;
 			}
 			br.Close();
@@ -707,6 +711,7 @@ namespace TalveRa.X3Zip {
 						//the file did not exist before and was only created by opening it, delete it
 						System.IO.File.Delete(CreatedFile);
 					}
+					Close(false);
 					return false;
 				}
 
@@ -1010,7 +1015,8 @@ namespace TalveRa.X3Zip {
 
 			// The data is copied in chunks of at most the buffer size. For example, a SizeStored
 			// of 2,500,000 with a 1,048,576-byte buffer reads 1,048,576, then 1,048,576, then
-			// 402,848. A SizeStored of 0 runs once, reading 0 bytes.
+			// 402,848. A SizeStored of 0 runs once, reading 0 bytes. An archive file that ends
+			// early ends the loop when Read returns 0.
 			do {
 				if(Remaining <= mDefaultBufferSize)
 					BufferRead = (int)Remaining;
@@ -1028,7 +1034,7 @@ namespace TalveRa.X3Zip {
 				}
 				TotalRead=TotalRead+BufferRead2;
 				Remaining=Remaining-BufferRead2;
-			}while(Remaining > 0);
+			}while(Remaining > 0 && BufferRead2 > 0);
 			// finish() has to run before the checksum so that all output has reached TargetStream.
 			if(e.Compressed) {
 				ZOut.Flush();

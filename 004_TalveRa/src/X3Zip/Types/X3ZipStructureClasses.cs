@@ -266,9 +266,13 @@ namespace TalveRa.X3Zip.Types
 				}
 				else if (Field.FieldType == typeof(byte[]))
 				{
-					// ReadBytes returns fewer bytes when the stream ends early, and a negative
-					// length throws.
+					// A length beyond the end of the stream is refused before any buffer is made,
+					// and a negative length throws.
 					int Length = Reader.ReadInt32();
+					if (Length > Reader.BaseStream.Length - Reader.BaseStream.Position)
+					{
+						return false;
+					}
 					Field.SetValue(this, Reader.ReadBytes(Length));
 				}
 				else
