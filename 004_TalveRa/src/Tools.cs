@@ -177,8 +177,8 @@ namespace TalveRa
 							OS_Type = OS.Windows95;
 							break;
 						case 10: // Can be 98 or 98 Second Edition, but Second Edition
-							// has a revision of 2222
-							if (osinfo.Version.Revision.ToString() == "2222A")
+							// has a build number of 2222
+							if (osinfo.Version.Build == 2222)
 								OS_Type = OS.Windows98SecondEdition;
 							else
 								OS_Type = OS.Windows98;
@@ -511,6 +511,8 @@ namespace TalveRa
 
 				// Get the bitmap object from the image handle
 				Bitmap bmp = Image.FromHbitmap(hImg2);
+				// FromHbitmap makes a copy, so the native bitmap is no longer needed.
+				Native.DeleteObject(hImg2);
 
 				return bmp;
 			}
@@ -615,6 +617,7 @@ namespace TalveRa
 			catch
 			{
 				// Any failure to create or write the file returns false.
+				if (sw != null) sw.Close();
 				return false;
 			}
 			return true;

@@ -41,6 +41,9 @@ namespace TalveRa.Win32
 		[DllImport("gdi32.dll")]
 		public static extern bool DeleteDC(IntPtr hdc);
 
+		[DllImport("gdi32.dll")]
+		public static extern bool DeleteObject(IntPtr hObject);
+
 		[DllImport("user32.dll")]
 		public static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
 

@@ -882,6 +882,10 @@ namespace TalveRa.X3Zip
 			{
 				return false;
 			}
+			finally
+			{
+				Image.Dispose();
+			}
 
 			return true;
 		}
