@@ -221,8 +221,10 @@ namespace CobaltLibrary
 			catch { if(br != null) br.Close(); inFile = null; br = null; return false; }
 
 			// The list is cleared only after signature and count are read, so a bad header leaves
-			// current alerts untouched. Clearing fires ItemReset, which does not autosave.
+			// current alerts untouched. Clearing fires ItemReset, which does not autosave. The list
+			// no longer holds the earlier file, so autosave stays off until this one is loaded.
 			AlertList.Clear();
+			mLoadedFile = "";
 			for(int i = 0 ; i < OuterCount ; i++)
 			{
 				Backup		b					= null;

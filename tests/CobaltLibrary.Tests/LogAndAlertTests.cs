@@ -65,5 +65,20 @@ namespace CobaltLibrary.Tests
 			Assert.Same(First, Reported);
 			Assert.Equal(AlertType.MissedSchedule, Assert.Single(Engine.Alerts.AlertList).Type);
 		}
+
+		[Fact]
+		public void LoadingAnotherAlertsFileLeavesTheLoadedOneAsItWas()
+		{
+			Backup b = NewBackup("Docs");
+			string Other = Path.Combine(Folder, "Other.bin");
+			Engine.Alerts.NewAlert(b, AlertType.Incomplete);
+			Assert.True(Engine.Alerts.Save(Other));
+			Engine.Alerts.NewAlert(b, AlertType.MissedSchedule);
+			// Alerts.bin holds one alert and Other.bin, loaded now, holds two.
+			Assert.Single(Engine.Alerts.AlertList, a => a.Type == AlertType.MissedSchedule);
+			Assert.True(Engine.Alerts.Load(Path.Combine(Folder, "Settings", "Alerts.bin")));
+			Assert.True(Engine.Alerts.Load(Other));
+			Assert.Equal(2, Engine.Alerts.AlertList.Count);
+		}
 	}
 }
