@@ -56,10 +56,10 @@ namespace CobaltLibrary
 		private BackupFilter mFilter;
 
 		// Stores types of file extensions to exclude from backup.
-		private string mFilterExclude;
+		private string mFilterExclude = "";
 
 		// Stores types of file extensions to include in the backup.
-		private string mFilterInclude;
+		private string mFilterInclude = "";
 
 		// If true, only items that have been modified will be backed up.
 		private bool mIncremental;

@@ -55,10 +55,13 @@ namespace CobaltLibrary.Tests
 			Backup b = NewBackup("Docs", "a.txt", "b.doc", "c.bak", "README");
 			Func<string[]> Listed = () => b.GetBackupFiles().Where(f => !f.IsFolder).Select(f => Path.GetFileName(f.File)).OrderBy(f => f, StringComparer.Ordinal).ToArray();
 			Assert.Equal(4, b.GetBackupStatistics().FileCount);
+			// A filter chosen before its text is typed has no types: Include keeps no file, Exclude drops none.
 			b.Filter = BackupFilter.Include;
+			Assert.Empty(Listed());
 			b.FilterInclude = "txt DOC";
 			Assert.Equal(new[] { "a.txt", "b.doc" }, Listed());
 			b.Filter = BackupFilter.Exclude;
+			Assert.Equal(4, Listed().Length);
 			b.FilterExclude = "txt doc";
 			Assert.Equal(new[] { "README", "c.bak" }, Listed());
 			// Doubled and trailing spaces list no empty extension.
