@@ -137,15 +137,16 @@ namespace CobaltLibrary
 				
 				public EventBackupFileCopyProgressArgs(Backup b, string f, long fpos, long ftotal, long bpos, long btotal, long lastbytes)
 				{
-					// Starting and then stopping at once makes the first event's time close to
-					// zero, so its speed can be Infinity or NaN.
+					// The first event of a backup, whose bytes are all the backup has copied, has no
+					// earlier event of it to be timed from (the stopwatch starts here or still runs
+					// from an earlier backup), so its speed is 0.
 					if(Stopwatch.IsRunning == false)
 						Stopwatch.Start();
 					Stopwatch.Stop();
-					// Speed is bytes since the last event divided by seconds since then: 1048576
-					// bytes over 500 ms gives 2097152 bytes/second.
-					mSpeed = (float)(lastbytes) / (float)((float)Stopwatch.ElapsedMilliseconds / (float)1000);
-					// Restart begins from zero, so ElapsedMilliseconds measures from the last event.
+					// Speed is bytes since the last event divided by seconds since then, to the
+					// tick: 1048576 bytes over 500 ms gives 2097152 bytes/second.
+					mSpeed = (bpos == lastbytes) ? 0 : (float)((double)lastbytes / Stopwatch.Elapsed.TotalSeconds);
+					// Restart begins from zero, so Elapsed measures from the last event.
 					Stopwatch.Restart();
 
 					mBackup = b;

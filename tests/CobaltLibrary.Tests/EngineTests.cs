@@ -113,10 +113,14 @@ namespace CobaltLibrary.Tests
 			string Source = Path.Combine(Folder, "Source", "Docs", "data.bin");
 			File.WriteAllBytes(Source, new byte[40000]);
 			var Events = new List<long[]>();
-			Engine.EventBackupFileCopyProgress += Args => Events.Add(new[] { Args.BackupPosition, Args.BytesCopiedSinceLastEvent });
+			var Speeds = new List<float>();
+			Engine.EventBackupFileCopyProgress += Args => { Events.Add(new[] { Args.BackupPosition, Args.BytesCopiedSinceLastEvent }); Speeds.Add(Args.Speed); };
 			Assert.Equal(StartBackupResult.Success, Run(b));
 			Assert.Equal(new[] { 16384L, 32768L, 40000L }, Events.Select(e => e[0]).ToArray());
 			Assert.Equal(new[] { 16384L, 16384L, 7232L }, Events.Select(e => e[1]).ToArray());
+			// The first block has no earlier one to be timed from; the others have a speed.
+			Assert.Equal(0f, Speeds[0]);
+			Assert.All(Speeds.Skip(1), s => Assert.True(s > 0 && !float.IsInfinity(s)));
 
 			// The source loses its end once the first block is copied.
 			Engine.EventBackupFileCopyProgress += Args =>
