@@ -458,8 +458,7 @@ namespace CobaltLibrary
 		{
 			if (mPushBuffer == null) return false;
 
-			// Set calls Clear, which nulls Modified, so subscribers are detached after a Pop and
-			// must subscribe again.
+			// Set keeps the Modified subscribers, so they stay attached after a Pop.
 			this.Set(mPushBuffer);
 			mPushBuffer = null;
 			return true;
@@ -469,9 +468,11 @@ namespace CobaltLibrary
 		// Sets information from a source backup to its own variables
 		public void Set(Backup Source)
 		{
-			// Clear also drops every Modified subscriber and the push buffer. Calling Set on a
-			// live instance therefore cuts it off from listeners.
+			// Clear also drops every Modified subscriber and the push buffer, so the subscribers
+			// are put back: Set on a live instance keeps its listeners.
+			EventHandler KeptModified = Modified;
 			this.Clear();
+			Modified = KeptModified;
 
 			this.mIsInitialized = Source.mIsInitialized;
 			this.mEditing = Source.mEditing;
@@ -504,8 +505,8 @@ namespace CobaltLibrary
 			this.mFilterInclude = Source.mFilterInclude;
 			this.mIncremental = Source.mIncremental;
 
-			// Copies only Name, Source and IsFolder into new Item objects. The copies have no
-			// Modified handler, so later item edits do not mark this backup as modified.
+			// Copies only Name, Source and IsFolder into new Item objects. The handler is attached
+			// after the copy, so later item edits mark this backup as modified.
 			Item i;
 			foreach (Item o in Source.mItems)
 			{
@@ -513,6 +514,7 @@ namespace CobaltLibrary
 				i.Name = o.Name;
 				i.Source = o.Source;
 				i.IsFolder = o.IsFolder;
+				i.Modified += new EventHandler(this.OnModify);
 				this.mItems.Add(i);
 			}
 		}
@@ -1098,7 +1100,7 @@ namespace CobaltLibrary
 			mInterval = BackupInterval.Weekly;
 			mDisable = false;
 			mDescription = "No Description";
-			mName = "UnNamed Backup";
+			mName = DefaultName;
 			mStartDate = DateTime.Now;			
 			mStatus = BackupStatus.NeverCompleted;
 			
