@@ -207,9 +207,10 @@ namespace CobaltLibrary
             set
             {
                 mScheduleMonitorInterval = value;
-                // This setter requires Initialize to have created the timer first, otherwise
-                // mScheduleMonitorTimer is null.
-                mScheduleMonitorTimer.Change(mScheduleMonitorInterval, mScheduleMonitorInterval);
+                // Without a timer (before Initialize or after UnInitialize) the value is kept for
+                // the timer Initialize creates.
+                if (mScheduleMonitorTimer != null)
+                    mScheduleMonitorTimer.Change(mScheduleMonitorInterval, mScheduleMonitorInterval);
             }
         }
 
@@ -377,29 +378,35 @@ namespace CobaltLibrary
             Disable = true;
 
             CobaltFile.Close();
-            // The current file is copied aside before being replaced. If opening the new file
-            // fails, that copy is restored below.
+            // The current file is copied aside before being replaced. If a copy fails or opening
+            // the new file fails, that copy, when made, is restored below.
+            bool CopiedAside = false;
+            bool Copied = false;
             try
             {
                 File.Copy(CobaltFilePath, BackupToFile, true);
+                CopiedAside = true;
                 File.Delete(CobaltFilePath);
                 File.Copy(ImportFile, CobaltFilePath, true);
+                Copied = true;
             }
             catch
             {
             }
 
-            if (!CobaltFile.Open(CobaltFilePath))
+            if (!Copied || !CobaltFile.Open(CobaltFilePath))
             {
                 try
                 {
-                    // After restoring, the method returns false without reopening CobaltFile, so
-                    // it stays closed.
-                    File.Copy(BackupToFile, CobaltFilePath, true);
+                    // After restoring, the current settings are opened again and the method
+                    // returns false.
+                    if (CopiedAside)
+                        File.Copy(BackupToFile, CobaltFilePath, true);
                 }
                 catch
                 {
                 }
+                CobaltFile.Open(CobaltFilePath);
 
                 Disable = WasDisabled;
                 return false;
@@ -1065,16 +1072,18 @@ namespace CobaltLibrary
             mShouldStopBackup = true;
             if (WaitForBackupThread)
             {
-                if (mBackupThread != null)
+                // The backup thread nulls mBackupThread when it ends, so it is read once.
+                Thread BackupThread = mBackupThread;
+                if (BackupThread != null)
                 {
                     // Join waits at most 10000 ms (10 s) for the copy loop to see
                     // mShouldStopBackup; only after that timeout is the thread aborted and the
                     // event logged.
-                    if (!mBackupThread.Join(10000))
+                    if (!BackupThread.Join(10000))
                     {
                         try
                         {
-                            mBackupThread.Abort();
+                            BackupThread.Abort();
                         }
                         catch
                         {
