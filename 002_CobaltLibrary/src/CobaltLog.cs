@@ -235,10 +235,12 @@ namespace CobaltLibrary
                 }
 
                 oReader = new BinaryReader(this.mFileStream);
-                oWriter = new BinaryWriter(this.mFileStream);
+                // A read-only stream takes no writer, so its file must already hold the count.
+                if (this.mFileStream.CanWrite) { oWriter = new BinaryWriter(this.mFileStream); }
 
-                // A new or empty file gets a zero count so the ReadInt32 below succeeds.
-                if (bIsNewfile || this.mFileStream.Length <= 0)
+                // A new or empty file opened for writing gets a zero count so the ReadInt32 below
+                // succeeds.
+                if (oWriter != null && (bIsNewfile || this.mFileStream.Length <= 0))
                 {
                     oWriter.Write(0);
                 }
@@ -328,11 +330,10 @@ namespace CobaltLibrary
         /// </summary>
         public void Close()
         {
-            // Close trims before releasing the stream, and it throws if the log was never opened
-            // because mFileStream is null then.
+            // Close trims before releasing the stream; a log that was never opened has no stream.
             this.TruncateToMaxSize();
             mItems.Clear();
-            this.mFileStream.Close();
+            if (this.mFileStream != null) { this.mFileStream.Close(); }
             this.mFileStream = null;
             this.mFile = string.Empty;
             this.RunEventLogChange(CobaltLibrary.Types.CobaltLogChangeType.CloseFinished);

@@ -54,6 +54,25 @@ namespace CobaltLibrary.Tests
 		}
 
 		[Fact]
+		public void ReadOnlyLogLoadsAndAnUnloadedLogCloses()
+		{
+			Assert.True(Engine.CobaltLog.Add(new CobaltLogItem("Docs", CobaltLogCode.Write, "/x/y", "Could not write.")));
+			CobaltLog Viewer = new CobaltLog();
+			Assert.True(Viewer.Load(Engine.CobaltLog.File, true));
+			Assert.Equal("/x/y", Assert.Single(Viewer.Items).ProblemPath);
+			Assert.False(Viewer.Add(new CobaltLogItem("Docs", CobaltLogCode.Write, "/x/z", "Could not write.")));
+			Viewer.Close();
+			Assert.False(Viewer.IsOpen);
+
+			new CobaltLog().Close();
+			string Short = Path.Combine(Folder, "Short.bin");
+			System.IO.File.WriteAllBytes(Short, new byte[] { 1, 0 });
+			CobaltLog Damaged = new CobaltLog();
+			Assert.False(Damaged.Load(Short, false));
+			Damaged.Close();
+		}
+
+		[Fact]
 		public void RemovingAnAlertReportsThatAlert()
 		{
 			Backup b = NewBackup("Docs");
