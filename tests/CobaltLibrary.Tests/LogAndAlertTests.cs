@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using CobaltLibrary;
 using CobaltLibrary.Controls;
@@ -70,6 +71,55 @@ namespace CobaltLibrary.Tests
 			CobaltLog Damaged = new CobaltLog();
 			Assert.False(Damaged.Load(Short, false));
 			Damaged.Close();
+		}
+
+		[Fact]
+		public void LogViewFollowsOnlyItsLogOnItsOwnThread()
+		{
+			CobaltLogControl View = new CobaltLogControl();
+			IntPtr Handle = View.Handle;
+			ListView List = (ListView)View.Controls.Find("listView", true)[0];
+			Label Header = (Label)View.Controls.Find("labelLogStatistics", true)[0];
+			TextBox Details = (TextBox)View.Controls.Find("textExtraInformation", true)[0];
+			System.Collections.Generic.List<Thread> Threads = new System.Collections.Generic.List<Thread>();
+			Header.TextChanged += delegate { Threads.Add(Thread.CurrentThread); };
+			Details.TextChanged += delegate { Threads.Add(Thread.CurrentThread); };
+
+			// A log assigned before stays quiet in the view.
+			CobaltLog Old = new CobaltLog();
+			Assert.True(Old.Load(Path.Combine(Folder, "Old.bin"), false));
+			View.CobaltLog = Old;
+			View.CobaltLog = Engine.CobaltLog;
+			Old.Add(new CobaltLogItem("Old", CobaltLogCode.Write, "/x/old", "Could not write."));
+			Assert.Empty(List.Items);
+			Old.Close();
+
+			// The backup thread adds, trims, clears and reloads the log.
+			Engine.CobaltLog.MaxLogByteSize = 400;
+			Exception Failure = null;
+			Thread Worker = new Thread(() =>
+			{
+				try
+				{
+					for (int i = 0; i < 6; i++)
+						Engine.CobaltLog.Add(new CobaltLogItem("Docs", CobaltLogCode.Write, "/x/" + i, "Could not write."));
+					Engine.CobaltLog.Clear();
+					Engine.CobaltLog.Add(new CobaltLogItem("Docs", CobaltLogCode.Write, "/x/y", "Could not write."));
+					Engine.CobaltLog.Refresh();
+				}
+				catch (Exception e) { Failure = e; }
+			});
+			Threads.Clear();
+			Details.Text = "Selected.";
+			Worker.Start();
+			Worker.Join();
+			for (int i = 0; i < 20; i++)
+				Application.DoEvents();
+			Assert.Null(Failure);
+			Assert.NotEmpty(Threads);
+			Assert.DoesNotContain(Threads, t => t != Thread.CurrentThread);
+			Assert.Equal("/x/y", ((CobaltLogItem)Assert.Single(List.Items.Cast<ListViewItem>()).Tag).ProblemPath);
+			View.Dispose();
 		}
 
 		[Fact]

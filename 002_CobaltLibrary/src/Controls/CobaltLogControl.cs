@@ -22,10 +22,11 @@ namespace CobaltLibrary.Controls
         public CobaltLog CobaltLog
         {
             get { return mLog; }
-            // Rebuilds the list from the new log, then subscribes. A null value leaves the current
-            // rows and subscription as they are.
+            // Leaves the old log, rebuilds the list from the new log, then subscribes. A null value
+            // leaves the current rows as they are.
             set
             {
+                if (mLog != null) { mLog.EventLogChange -= EventLogChangeDelegate; }
                 mLog = value;
 
                 if (mLog != null)
@@ -44,6 +45,18 @@ namespace CobaltLibrary.Controls
         /// </summary>
         private void mLog_EventLogChange(EventLogChangeArgs Args)
         {
+            // Log events may be raised off the UI thread, so the change is queued to the control's
+            // thread.
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke((MethodInvoker)(delegate()
+                {
+                    this.mLog_EventLogChange(Args);
+                }));
+
+                return;
+            }
+
             switch (Args.ChangeType)
             {
                 case CobaltLogChangeType.ItemAdded:
