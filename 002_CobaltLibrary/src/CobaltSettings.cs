@@ -129,7 +129,6 @@ namespace CobaltLibrary
         {
             get
             {
-                // The opened key is never closed here, so each read leaves a handle open.
                 RegistryKey Key = OpenCobaltKey();
 
                 if (Key == null)
@@ -138,7 +137,9 @@ namespace CobaltLibrary
                 }
                 else
                 {
-                    return Key.ToString();
+                    string Location = Key.ToString();
+                    Key.Close();
+                    return Location;
                 }
             }
         }
