@@ -70,8 +70,8 @@ namespace CobaltLibrary.Types
                     mRoot += ":\\";
                 }
 
-                // Makes sure the root always ends in a separator so Combine and the Remove in
-                // Path's setter work on the full root length.
+                // Makes sure the root always ends in a separator so Combine puts one between the
+                // root and the path below it.
                 if (!mRoot.EndsWith(DirectorySeperator))
                 {
                     mRoot += DirectorySeperator;
@@ -173,11 +173,13 @@ namespace CobaltLibrary.Types
                 // off, e.g. "D:\Backups\Work" gives Root "D:\" and "Backups\Work".
                 mPathWithoutRoot = value;
                 // Where the separator is '/', "C:\Backups" is read as "/Backups", as MONO_IOMAP
-                // reads it for file calls.
+                // reads it for file calls, and a bare "C:" as the root "/".
                 if (DirectorySeperator == "/" && mPathWithoutRoot.Length > 1 && mPathWithoutRoot[1] == ':' && Char.IsLetter(mPathWithoutRoot[0]))
-                    mPathWithoutRoot = mPathWithoutRoot.Substring(2).Replace('\\', '/');
+                    mPathWithoutRoot = mPathWithoutRoot.Length > 2 ? mPathWithoutRoot.Substring(2).Replace('\\', '/') : "/";
                 Root = System.IO.Path.GetPathRoot(mPathWithoutRoot);
-                mPathWithoutRoot = mPathWithoutRoot.Remove(0, Root.Length);
+                // Only the root as written is cut off, as Root may have gained a separator ("D:"
+                // gives "D:\").
+                mPathWithoutRoot = mPathWithoutRoot.Remove(0, System.IO.Path.GetPathRoot(mPathWithoutRoot).Length);
                 // Records the serial of the drive at the time the path is set so later lookups can
                 // follow the drive to a new letter.
                 mVolumeSerialNumber = FileSystem.GetVolumeSerialNumber(Root);
