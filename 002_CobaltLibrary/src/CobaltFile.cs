@@ -148,6 +148,18 @@ namespace CobaltLibrary
 			/// OnModify, and it is ignored while loading.
 			/// </summary>
 			private void OnModify(object sender, EventArgs e) { if(mIsOpen)if(ModifyEventDisable == false) this.IsModified = true; }
+
+			/// <summary>
+			/// Reads a date saved in the sortable form, or in the current culture's form that older
+			/// files hold.
+			/// </summary>
+			private static DateTime ParseDate(string Text)
+			{
+				DateTime Date;
+				if(DateTime.TryParseExact(Text, "s", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out Date))
+					return Date;
+				return DateTime.Parse(Text);
+			}
 		#endregion
 
 		#region PUBLIC METHODS
@@ -533,15 +545,13 @@ namespace CobaltLibrary
 						b.Name = BACKUP.Attributes.GetNamedItem("Name").Value;
 						b.Description = BACKUP.Attributes.GetNamedItem("Description").Value;
 						b.BackupTarget.Path = BACKUP.Attributes.GetNamedItem("TargetPath").Value;
-						// uint.Parse and DateTime.Parse use the current culture; Save writes with
-						// ToString in the same culture, so files may not load on a machine with
-						// different regional settings.
+						// Dates are saved in the sortable form, which reads the same in every culture.
 						b.BackupTarget.VolumeSerialNumber = uint.Parse(BACKUP.Attributes.GetNamedItem("TargetVolumeSerial").Value);
 						b.BackupTarget.UseVolumeSerial = (BACKUP.Attributes.GetNamedItem("AutoUpdatePathUsingVolumeSerial").Value.ToLower().Equals("true"));
 						b.Interval = (CobaltLibrary.Types.BackupInterval)Enum.Parse(b.Interval.GetType(), BACKUP.Attributes.GetNamedItem("Interval").Value);
-						b.StartDate = DateTime.Parse(BACKUP.Attributes.GetNamedItem("StartDate").Value);
-						b.ScheduledTime = DateTime.Parse(BACKUP.Attributes.GetNamedItem("ScheduledTime").Value);
-						b.LastCompleted = DateTime.Parse(BACKUP.Attributes.GetNamedItem("LastCompleted").Value);
+						b.StartDate = ParseDate(BACKUP.Attributes.GetNamedItem("StartDate").Value);
+						b.ScheduledTime = ParseDate(BACKUP.Attributes.GetNamedItem("ScheduledTime").Value);
+						b.LastCompleted = ParseDate(BACKUP.Attributes.GetNamedItem("LastCompleted").Value);
 						b.Status = (CobaltLibrary.Types.BackupStatus) Enum.Parse(b.Status.GetType(), BACKUP.Attributes.GetNamedItem("Status").Value);
 						b.WeekSunday = BACKUP.Attributes.GetNamedItem("Sunday").Value.ToLower().Equals("true");
 						b.WeekMonday = BACKUP.Attributes.GetNamedItem("Monday").Value.ToLower().Equals("true");
@@ -684,19 +694,19 @@ namespace CobaltLibrary
 					attrib = null;
 
 					attrib = doc.CreateAttribute("StartDate");
-					// DateTime.ToString uses the current culture and drops fractions of a second,
-					// so times reload rounded to whole seconds.
-					attrib.Value = b.StartDate.ToString();
+					// The sortable form drops fractions of a second, so times reload rounded to
+					// whole seconds.
+					attrib.Value = b.StartDate.ToString("s");
 					backup.Attributes.InsertBefore(attrib, null);
 					attrib = null;
 
 					attrib = doc.CreateAttribute("ScheduledTime");
-					attrib.Value = b.ScheduledTime.ToString();
+					attrib.Value = b.ScheduledTime.ToString("s");
 					backup.Attributes.InsertBefore(attrib, null);
 					attrib = null;
 
 					attrib = doc.CreateAttribute("LastCompleted");
-					attrib.Value = b.LastCompleted.ToString();
+					attrib.Value = b.LastCompleted.ToString("s");
 					backup.Attributes.InsertBefore(attrib, null);
 					attrib = null;
 
