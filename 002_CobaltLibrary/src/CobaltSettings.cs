@@ -69,8 +69,8 @@ namespace CobaltLibrary
             }
             else
             {
-                // CreateSubKey on LocalMachine can need administrator rights, so Initialize and
-                // Save may throw without them.
+                // CreateSubKey on LocalMachine can need administrator rights, so Initialize only
+                // reads the machine key and Save goes on without it.
                 return Registry.LocalMachine.CreateSubKey(mCobaltKeyPath);
             }
         }
@@ -337,7 +337,7 @@ namespace CobaltLibrary
 
             // open the key
             RegistryKey Key = OpenCobaltKey(true);
-            RegistryKey LocalMachineKey = OpenCobaltKey(false);
+            RegistryKey LocalMachineKey = Registry.LocalMachine.OpenSubKey(mCobaltKeyPath);
 
             // load settings from registry
             mDisableRemoveBackupMessage = ((int)Key.GetValue("Disable Remove Backup Message", 0) > 0 ? true : false);
@@ -358,9 +358,12 @@ namespace CobaltLibrary
             mMinutesUntilRetryBackup = (int)Key.GetValue("Minutes Until Failed Backup Retry", 5);
             mConfigurationFile = (string)Key.GetValue("Configuration File", CobaltFile.DefaultCobaltFile);
             mFirstStart = ((int)Key.GetValue("First Start", 1) > 0 ? true : false);
-            mApplicationFolder = (string)LocalMachineKey.GetValue("Application Folder", string.Empty);
+            mApplicationFolder = LocalMachineKey == null ? string.Empty : (string)LocalMachineKey.GetValue("Application Folder", string.Empty);
 
-            LocalMachineKey.Close();
+            if (LocalMachineKey != null)
+            {
+                LocalMachineKey.Close();
+            }
             LocalMachineKey = null;
             Key.Close();
             Key = null;
@@ -392,7 +395,14 @@ namespace CobaltLibrary
 
             // open the key
             RegistryKey Key = OpenCobaltKey(true);
-            RegistryKey LocalMachineKey = OpenCobaltKey(false);
+            RegistryKey LocalMachineKey = null;
+            try
+            {
+                LocalMachineKey = OpenCobaltKey(false);
+            }
+            catch
+            {
+            }
 
             // save values to registry
             Key.SetValue("Disable Remove Backup Message", mDisableRemoveBackupMessage, RegistryValueKind.DWord);
@@ -407,7 +417,10 @@ namespace CobaltLibrary
             Key.SetValue("Minutes Until Failed Backup Retry", mMinutesUntilRetryBackup, RegistryValueKind.DWord);
             Key.SetValue("Configuration File", mConfigurationFile, RegistryValueKind.String);
             Key.SetValue("First Start", mFirstStart, RegistryValueKind.DWord);
-            LocalMachineKey.SetValue("Application Folder", mApplicationFolder, RegistryValueKind.String);
+            if (LocalMachineKey != null)
+            {
+                LocalMachineKey.SetValue("Application Folder", mApplicationFolder, RegistryValueKind.String);
+            }
 
             // The logon entry is created or removed on every save to match mStartWithWindows.
             if (mStartWithWindows)
@@ -419,7 +432,10 @@ namespace CobaltLibrary
                 RunWithWindowsDelete();
             }
 
-            LocalMachineKey.Close();
+            if (LocalMachineKey != null)
+            {
+                LocalMachineKey.Close();
+            }
             LocalMachineKey = null;
             Key.Close();
             Key = null;
