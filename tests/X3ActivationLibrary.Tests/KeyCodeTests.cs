@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using X3ActivationLibrary.KeyCode;
 using X3ActivationLibrary.KeyCode.Events;
@@ -41,8 +42,11 @@ namespace X3ActivationLibrary.Tests
 				Builder.NumberOfKeysNeeded = 20;
 				Builder.KeyCodeFile = Path.Combine(Folder, "Keys.bin");
 				List<string> Reported = null;
+				List<int> Progress = new List<int>();
 				Builder.EventKeyCodeFileBuild += delegate(EventKeyCodeFileBuildArgs Args)
 				{
+					if (Args.EventType == EventKeyCodeFileBuildType.Generating)
+						Progress.Add(Args.KeyCodeList.Count);
 					if (Args.EventType == EventKeyCodeFileBuildType.Finished)
 						Reported = Args.KeyCodeList;
 				};
@@ -50,11 +54,22 @@ namespace X3ActivationLibrary.Tests
 				for (int I = 0; I < 200 && Reported == null; I++)
 					Application.DoEvents();
 				Assert.Equal(20, Reported.Count);
+				// Each progress event holds the keys made so far, as they were when it was raised.
+				Assert.Equal(Enumerable.Range(1, 20), Progress);
 				foreach (string Key in Reported)
 					Assert.True(KeyCodeBuilder.IsKeyCodeInFile(Key, false, Builder.KeyCodeFile));
 				Assert.True(KeyCodeBuilder.IsKeyCodeInFile(KeyCodeBuilder.MD5KeyCode(Reported[0]), true, Builder.KeyCodeFile));
 				Assert.False(KeyCodeBuilder.IsKeyCodeInFile(Builder.GenerateKeyCode(), false, Builder.KeyCodeFile));
 			}
+
+			// Without an owner form the events come on the generating thread.
+			KeyCodeBuilder Unowned = new KeyCodeBuilder(null);
+			Unowned.NumberOfKeysNeeded = 3;
+			Unowned.KeyCodeFile = Path.Combine(Folder, "Keys.csv");
+			List<EventKeyCodeFileBuildType> Events = new List<EventKeyCodeFileBuildType>();
+			Unowned.EventKeyCodeFileBuild += delegate(EventKeyCodeFileBuildArgs Args) { Events.Add(Args.EventType); };
+			Assert.True(Unowned.GenerateKeyCodeFiles());
+			Assert.Equal("Initializing Generating Generating Generating Finished", string.Join(" ", Events));
 			Directory.Delete(Folder, true);
 		}
 

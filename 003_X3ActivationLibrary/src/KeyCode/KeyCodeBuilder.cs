@@ -80,8 +80,8 @@ namespace X3ActivationLibrary.KeyCode
 		private bool mLastGenerationSuccessful = true;
 
 		/// <summary>
-		/// Progress events are posted to this form with BeginInvoke. Without it the background
-		/// generation refuses to start.
+		/// Progress events are posted to this form with BeginInvoke. Without it they are raised on
+		/// the generating thread, and the background generation refuses to start.
 		/// </summary>
 		private Form mOwner;
 
@@ -779,8 +779,9 @@ namespace X3ActivationLibrary.KeyCode
 
 				if (outBinStm != null) { outBinStm.Flush(); }
 
-				// Progress events share the list this loop keeps adding to; Finished gets a copy.
-				RunEventKeyCodeFileBuild(this.KeyCodeFile, generatedKeyCodeList, key, (uint)j + 1, this.NumberOfKeysNeeded, EventKeyCodeFileBuildType.Generating);
+				// Each event gets a copy of the list, which this loop keeps adding to and clears at
+				// the end.
+				RunEventKeyCodeFileBuild(this.KeyCodeFile, new List<string>(generatedKeyCodeList), key, (uint)j + 1, this.NumberOfKeysNeeded, EventKeyCodeFileBuildType.Generating);
 			}
 
 			this.mLastGenerationSuccessful = true;
@@ -804,6 +805,8 @@ namespace X3ActivationLibrary.KeyCode
 
 			if (e == null)
 			{ return; }
+			if (mOwner == null)
+			{ e(Args); return; }
 
 			// The short sleep gives the UI thread time to take the posted progress events during
 			// long runs.
@@ -820,6 +823,8 @@ namespace X3ActivationLibrary.KeyCode
 
 			if (e == null)
 			{ return; }
+			if (mOwner == null)
+			{ e(Args); return; }
 
 			mOwner.BeginInvoke((MethodInvoker)delegate()
 				{
@@ -833,6 +838,8 @@ namespace X3ActivationLibrary.KeyCode
 
 			if (e == null)
 			{ return; }
+			if (mOwner == null)
+			{ e(Args); return; }
 
 			mOwner.BeginInvoke((MethodInvoker)delegate()
 				{
