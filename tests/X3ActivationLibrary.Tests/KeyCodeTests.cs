@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -113,6 +115,18 @@ namespace X3ActivationLibrary.Tests
 				Control.GroupSeperator = GroupSeperatorEnum.Hyphen;
 				EventKeyCodeChangedArgs Last = null;
 				Control.EventKeyCodeChanged += delegate(EventKeyCodeChangedArgs Args) { Last = Args; };
+
+				// A resize snaps back and keeps what was typed; a setup change puts new boxes in
+				// place of the old ones, which are disposed.
+				TextBox First = (TextBox)Control.Controls["KeyCodeText0"];
+				First.Text = Groups[0];
+				Size Built = Control.Size;
+				Control.Size = new Size(Built.Width + 100, Built.Height + 10);
+				Assert.Equal(Built, Control.Size);
+				Assert.Equal(Groups[0], Control.Controls["KeyCodeText0"].Text);
+				Control.GroupSpacing = 3;
+				Assert.True(First.IsDisposed);
+
 				for (int I = 0; I < Groups.Length; I++)
 				{
 					Control.Controls["KeyCodeText" + I].Text = Groups[I];
@@ -125,6 +139,9 @@ namespace X3ActivationLibrary.Tests
 				Assert.True(Last.Valid);
 				Assert.Equal(string.Join("-", Groups), Last.KeyCode);
 				Assert.Equal(Last.KeyCode, Control.KeyCode);
+
+				Control.StatusImageHideWaiting = true;
+				Assert.True(TypeDescriptor.GetProperties(Control)["StatusImageHideWaiting"].ShouldSerializeValue(Control));
 			}
 		}
 	}

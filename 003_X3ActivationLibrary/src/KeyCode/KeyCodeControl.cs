@@ -13,7 +13,7 @@ namespace X3ActivationLibrary.KeyCode
     /// typing, and reports the joined, formatted code on every change.
     /// </summary>
     [Designer(typeof(KeyCodeControlDesigner))]
-    [DefaultProperty("Key Code")]
+    [DefaultProperty("KeyCode")]
     [ToolboxItem(true)]
     public class KeyCodeControl : UserControl
     {
@@ -165,6 +165,8 @@ namespace X3ActivationLibrary.KeyCode
 
         private int mControlHeight = 20;
 
+        private Size mInterfaceSize;
+
         [Category("\tKey Code Control Appearance")]
         [DefaultValue(typeof(System.Drawing.Font), "Tahoma, 8.25F, FontStyle.Bold, GraphicsUnit.Point")]
         [Description("Font for the text shown in the key code text boxes.")]
@@ -213,7 +215,7 @@ namespace X3ActivationLibrary.KeyCode
         [Description("Background color for the text boxes shown in the text boxes.")]
         [Category("\tKey Code Control Appearance")]
         [DisplayName("Key Code Background")]
-        [DefaultValue(typeof(Color), "0, 0, 0")]
+        [DefaultValue(typeof(Color), "White")]
         public Color KeyCodeBackColor
         {
             get
@@ -271,7 +273,7 @@ namespace X3ActivationLibrary.KeyCode
         private bool mStatusImageHideWaiting;
 
         [DisplayName("Hide Waiting Status")]
-        [DefaultValue(true)]
+        [DefaultValue(false)]
         [Category("\tKey Code Control Status Image")]
         [Description("Change the state of the status image to not show the \"Waiting\" icon.")]
         public bool StatusImageHideWaiting
@@ -481,17 +483,22 @@ namespace X3ActivationLibrary.KeyCode
         {
             SuspendLayout();
 
-            // Old boxes leave Controls and the list, so t_KeyDown and t_TextChanged only see the
-            // current set.
+            // Old boxes leave Controls and the list and are disposed, so t_KeyDown and
+            // t_TextChanged only see the current set.
             foreach (TextBox T in mTextBoxList)
             {
                 Controls.Remove(T);
+                T.Dispose();
             }
 
             mTextBoxList.Clear();
 
-            int CharacterWidth = (int)CreateGraphics().MeasureString("X", this.KeyCodeFont).Width;
-            int CharacterHeight = (int)CreateGraphics().MeasureString("X", this.KeyCodeFont).Height;
+            int CharacterWidth, CharacterHeight;
+            using (Graphics G = CreateGraphics())
+            {
+                CharacterWidth = (int)G.MeasureString("X", this.KeyCodeFont).Width;
+                CharacterHeight = (int)G.MeasureString("X", this.KeyCodeFont).Height;
+            }
 
             if (CharacterHeight < mControlHeight)
             {
@@ -587,12 +594,13 @@ namespace X3ActivationLibrary.KeyCode
             if(StatusImageEnabled)
             {
                 // The extra pixel is added to both layouts, with and without the status image.
-                this.Size = new Size(ControlWidth + this.mGroupSpacing + mStatusPictureBox.Size.Width + 1, T0.Height);
+                mInterfaceSize = new Size(ControlWidth + this.mGroupSpacing + mStatusPictureBox.Size.Width + 1, T0.Height);
             }
             else
             {
-                this.Size = new Size(ControlWidth + 1, T0.Height);
+                mInterfaceSize = new Size(ControlWidth + 1, T0.Height);
             }
+            this.Size = mInterfaceSize;
 
             UpdateStatusImage();
 
@@ -672,10 +680,11 @@ namespace X3ActivationLibrary.KeyCode
 
         private void KeyCodeControl_Resize(object sender, EventArgs e)
         {
-            // The control's size always comes from its boxes, so a resize snaps back.
-            // UpdateInterface sets this.Size, which re-enters this handler once if the size
-            // changed; the second pass computes the same size and raises no further Resize.
-            UpdateInterface();
+            // The control's size always comes from its boxes, so a resize snaps back to the size
+            // UpdateInterface built. The boxes do not depend on the size, so they are kept with
+            // what was typed in them. Setting this.Size re-enters this handler once if the size
+            // changed; the second pass sets the same size and raises no further Resize.
+            this.Size = mInterfaceSize;
         }
 
         private void KeyCodeControl_Enter(object sender, EventArgs e)
