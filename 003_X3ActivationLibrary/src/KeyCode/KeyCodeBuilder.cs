@@ -489,16 +489,18 @@ namespace X3ActivationLibrary.KeyCode
 		{
 			// Without Force, the loop is signalled and given 10 seconds. If it has not stopped,
 			// the recursive forced call aborts the thread and raises the cancel event itself. The
-			// return stops that event from being raised twice.
-			if (mIsGenerationProgress && mThread != null)
+			// return stops that event from being raised twice. The worker nulls mThread when it
+			// ends, so the thread is taken once.
+			Thread thread = mThread;
+			if (mIsGenerationProgress && thread != null)
 			{
-				if (Force) { mThread.Abort(); }
+				if (Force) { thread.Abort(); }
 				else
 				{
 					this.mGenerationShouldAbort = true;
 
 					//GenerateKeyCodeFiles Will Finish by Itself
-					if (!mThread.Join(10000))
+					if (!thread.Join(10000))
 					{ GenerationKeyCodeFileAsyncAbort(true); return; }
 				}
 
@@ -573,9 +575,8 @@ namespace X3ActivationLibrary.KeyCode
                 return false;
             }
 
-			// A path with no directory part makes GetDirectoryName return an empty string, which
-			// fails this check.
-			if (!Directory.Exists(Path.GetDirectoryName(this.KeyCodeFile)))
+			// A path with no directory part names a file in the current directory.
+			if (Path.GetDirectoryName(this.KeyCodeFile) != "" && !Directory.Exists(Path.GetDirectoryName(this.KeyCodeFile)))
             {
                 mLastGenerationSuccessful = false;
                 RunEventKeyCodeFileBuild(this.KeyCodeFile, "Key Code File Directory Path Does Not Exist.");
@@ -986,7 +987,7 @@ namespace X3ActivationLibrary.KeyCode
 		{
 			if (File.Length <= 0) { return false; }
 
-			if (Path.GetFileName(File) != Path.GetDirectoryName(File) &&
+			if (Path.GetDirectoryName(File) != "" &&
 				!Directory.Exists(Path.GetDirectoryName(File)))
 			{ return false; }
 

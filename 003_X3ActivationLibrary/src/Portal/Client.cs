@@ -640,7 +640,7 @@ namespace X3ActivationLibrary.Portal
                 }
             }
 
-            ASCIIEncoding encoding = new ASCIIEncoding();
+            UTF8Encoding encoding = new UTF8Encoding();
             string response = encoding.GetString(result);
 
             PortalResult r = new PortalResult(response);

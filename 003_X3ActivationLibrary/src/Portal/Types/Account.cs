@@ -97,8 +97,8 @@ namespace X3ActivationLibrary.Portal.Types
                 return false;
             }
 
-            // ToLower is called on both names, so both must have a non-null User.
-            return (a.User.ToLower() == b.User.ToLower());
+            // A null User equals only another null User, as GetHashCode allows.
+            return (a.User?.ToLower() == b.User?.ToLower());
         }
 
         public static bool operator !=(Account a, Account b)
@@ -120,7 +120,7 @@ namespace X3ActivationLibrary.Portal.Types
                 return false;
             }
 
-            return (User.ToLower() == a.User.ToLower());
+            return (User?.ToLower() == a.User?.ToLower());
         }
 
         public bool Equals(Account a)
@@ -130,7 +130,7 @@ namespace X3ActivationLibrary.Portal.Types
                 return false;
             }
 
-            return (User.ToLower() == a.User.ToLower());
+            return (User?.ToLower() == a.User?.ToLower());
         }
 
         /// <summary>
