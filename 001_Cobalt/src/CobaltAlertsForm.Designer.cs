@@ -30,7 +30,8 @@ namespace Cobalt
 			 }
 
 			 // Add the databound list of alerts
-			dataRepeater.DataSource = Alerts.AlertList;
+			alertBindingSource.DataSource = Alerts.AlertList;
+			dataRepeater.DataSource = alertBindingSource;
 
 		}
 

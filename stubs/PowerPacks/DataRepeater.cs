@@ -1,7 +1,7 @@
 // Stand-in for the DataRepeater control of the Visual Basic Power Packs, which Cobalt's alerts
 // window uses and which is not to be had here. It has only the members that window calls: one
-// item per entry of DataSource, each a copy of ItemTemplate's controls bound to that entry,
-// stacked in a scrolling panel, with a current item chosen by clicking.
+// item per entry of DataSource, each a copy of ItemTemplate's controls whose bindings to DataSource
+// are bound to that entry, stacked in a scrolling panel, with a current item chosen by clicking.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -197,10 +197,11 @@ namespace Microsoft.VisualBasic.PowerPacks
 			}
 		}
 
-		private static void CopyBindings(Control From, Control To, object Entry)
+		private void CopyBindings(Control From, Control To, object Entry)
 		{
+			// As in the Power Packs, only a binding to the repeater's own data source follows the item.
 			foreach (Binding Template in From.DataBindings)
-				To.DataBindings.Add(new Binding(Template.PropertyName, Entry, Template.BindingMemberInfo.BindingMember,
+				To.DataBindings.Add(new Binding(Template.PropertyName, Template.DataSource == mDataSource ? Entry : Template.DataSource, Template.BindingMemberInfo.BindingMember,
 					Template.FormattingEnabled, Template.DataSourceUpdateMode));
 		}
 	}
