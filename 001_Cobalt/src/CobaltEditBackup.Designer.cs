@@ -661,6 +661,7 @@ namespace Cobalt
             // 
             // comboTimeSuffix
             // 
+            this.comboTimeSuffix.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboTimeSuffix.FormattingEnabled = true;
             this.comboTimeSuffix.Location = new System.Drawing.Point(494, 253);
             this.comboTimeSuffix.Name = "comboTimeSuffix";
@@ -671,6 +672,7 @@ namespace Cobalt
             // comboMinute
             // 
             this.comboMinute.DropDownHeight = 100;
+            this.comboMinute.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboMinute.FormattingEnabled = true;
             this.comboMinute.IntegralHeight = false;
             this.comboMinute.Location = new System.Drawing.Point(445, 253);
@@ -681,6 +683,7 @@ namespace Cobalt
             // 
             // comboHour
             // 
+            this.comboHour.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboHour.FormattingEnabled = true;
             this.comboHour.Location = new System.Drawing.Point(388, 253);
             this.comboHour.Name = "comboHour";

@@ -136,12 +136,17 @@ namespace Cobalt.Tests
 			Assert.False(Backup.IsEditing);
 			Assert.Equal(new[] { "Docs" }, Saved());
 
+			DateTime Start = Backup.StartDate;
 			Windows.Drive<CobaltEditBackup>(() => Click("toolEditBackup"), Editor =>
 			{
 				Windows.Find<TextBox>(Editor, "textName").Text = "Papers";
 				Windows.Find<ComboBox>(Editor, "comboInterval").SelectedIndex = (int)BackupInterval.EveryDay;
+				// Typing that is no hour or minute leaves the time chosen.
+				Windows.Find<ComboBox>(Editor, "comboHour").Text = "ab";
+				Windows.Find<ComboBox>(Editor, "comboMinute").Text = "75";
 				Press(Editor, "buttonSave");
 			});
+			Assert.Equal(new[] { Start.Hour, Start.Minute }, new[] { Backup.StartDate.Hour, Backup.StartDate.Minute });
 			Assert.False(Backup.IsEditing);
 			Assert.InRange(Backup.ScheduledTime, DateTime.Now, DateTime.Now.AddDays(1));
 			Assert.Equal(new[] { "Papers" }, Saved());
