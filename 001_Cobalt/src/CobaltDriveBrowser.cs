@@ -288,6 +288,8 @@ namespace Cobalt
         {
             ListViewItem tempItem = listDrives.Items[e.Item];
             if (tempItem == null) { return; }
+            // The label is null when the edit ends without a change: the drive keeps its label.
+            if (e.Label == null) { return; }
 
             DriveInfo tDriveInfo = (DriveInfo)tempItem.Tag;
             // Labels are edited only on ready drives. Cancelling keeps the item's previous text.
