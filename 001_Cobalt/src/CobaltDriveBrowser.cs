@@ -92,8 +92,11 @@ namespace Cobalt
                 }
             }
 
-            listDrives.Height = 314;
-            panelInfo.Visible = false;
+            if (listDrives.SelectedItems.Count == 0)
+            {
+                listDrives.Height = 314;
+                panelInfo.Visible = false;
+            }
         }
 
         private ListViewItem GetDriveInfoListItem(DriveInfo di)
