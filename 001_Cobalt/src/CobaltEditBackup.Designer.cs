@@ -1693,6 +1693,7 @@ namespace Cobalt
 
             if (result == DialogResult.Cancel || result == DialogResult.Abort)
             {
+                f.Dispose();
                 f = null;
                 return;
             }
@@ -1706,6 +1707,7 @@ namespace Cobalt
 
             this.BackupEditorRefreshItemList();
 
+            f.Dispose();
             f = null;
         }
 
@@ -1752,6 +1754,7 @@ namespace Cobalt
 
             if (result == DialogResult.Cancel || result == DialogResult.Abort)
             {
+                f.Dispose();
                 f = null;
                 return;
             }
