@@ -1822,10 +1822,12 @@ namespace Cobalt
 
             if (f.ShowDialog() == DialogResult.Cancel)
             {
+                f.Dispose();
                 return;
             }
 
             this.textBackupLocation.Text = f.SelectedDrive.RootDirectory.FullName;
+            f.Dispose();
         }
 
         private void toolAddDocuments_Click(object sender, EventArgs e)
