@@ -194,7 +194,7 @@ namespace Cobalt
 			//
 			this.cmenuAlertsRemoveAll.Image = Cobalt.Properties.Resources.TOOL_BACKUPDELETE;
 			this.cmenuAlertsRemoveAll.Name = "cmenuAlertsRemoveAll";
-			this.cmenuAlertsRemoveAll.ShortcutKeys = ((Keys) (Keys.Control | Keys.Space | Keys.MButton | Keys.RButton | Keys.Back));
+			this.cmenuAlertsRemoveAll.ShortcutKeys = ((Keys) (Keys.Control | Keys.Delete));
 			this.cmenuAlertsRemoveAll.Size = new System.Drawing.Size(207, 22);
 			this.cmenuAlertsRemoveAll.Text = "Remove &All";
 			this.cmenuAlertsRemoveAll.Click += new System.EventHandler(this.toolRemoveAll_Click);
