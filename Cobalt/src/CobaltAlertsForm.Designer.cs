@@ -395,7 +395,7 @@ namespace Cobalt
 
 			private void toolAddTestAlert_Click(System.Object sender, System.EventArgs e)
 			{
-				Alerts.NewAlert((Backup)null, CobaltLibrary.Types.AlertType.TestAlert);
+				Alerts.NewAlert(null, CobaltLibrary.Types.AlertType.TestAlert);
 			}
 
 			private void buttonFix_Click(System.Object sender, System.EventArgs e)
