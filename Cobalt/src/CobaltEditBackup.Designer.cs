@@ -1891,7 +1891,7 @@ namespace Cobalt
             {
                 System.Text.StringBuilder ss = new System.Text.StringBuilder(260);
                 string s = "";
-                if (TalveRa.Win32.Native.SHGetFolderPath(IntPtr.Zero, 14, IntPtr.Zero, 0, ss) == 0)
+                if (TalveRa.Win32.Native.SHGetFolderPath(IntPtr.Zero, (int)Environment.SpecialFolder.MyVideos, IntPtr.Zero, 0, ss) == 0)
                 {
                     s = ss.ToString();
                 }
