@@ -1945,12 +1945,12 @@ namespace Cobalt
 
         private void toolAddOutlook_Click(object sender, EventArgs e)
         {
-            bool iscrashable = true;
+            bool isMissing = true;
             string s = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             s = System.IO.Path.Combine(s, "Microsoft\\Outlook");
-            iscrashable = !System.IO.File.Exists(System.IO.Path.Combine(s, "outlook.pst"));
+            isMissing = !System.IO.File.Exists(System.IO.Path.Combine(s, "outlook.pst"));
 
-            if (iscrashable)
+            if (isMissing)
             {
                 MessageBox.Show("No Outlook Data File Found." +
                     "\nMicrosoft Office Outlook might not be installed on this PC.",
@@ -2021,12 +2021,12 @@ namespace Cobalt
 
         private void toolAddOutlookExpress_Click(object sender, EventArgs e)
         {
-            bool iscrashable = true;
+            bool isMissing = true;
             string s = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             s = System.IO.Path.Combine(s, "Identities");
-            iscrashable = !System.IO.Directory.Exists(s);
+            isMissing = !System.IO.Directory.Exists(s);
 
-            if (iscrashable)
+            if (isMissing)
             {
                 MessageBox.Show("No Outlook Express Identities Found." +
                     "\nMicrosoft Office Outlook might not be installed on this PC or you are using an older version.",
