@@ -1373,8 +1373,7 @@ namespace Cobalt
             this.BackupEditorIntervalAutoDisable(Backup.Interval);
 
             this.BackupEditorFilterAutoDisable(null);
-            int hour = Backup.Hour12HTime;
-            this.comboHour.SelectedItem = hour.ToString("D2");
+            this.comboHour.SelectedItem = Backup.Hour12HTime.ToString("D2");
             this.comboMinute.SelectedItem = Backup.Minute.ToString("D2");
             this.comboTimeSuffix.SelectedItem = Backup.TimeSuffix;
             datepickerStart.Value = Backup.StartDate;
@@ -1562,15 +1561,14 @@ namespace Cobalt
                 hour24 = CobaltLibrary.Tools.ConvertTo24HourTime(int.Parse(this.comboHour.Text), isam);
             }
 
-            int minute_ = 0;
+            int minute = 0;
             if (this.comboMinute.Text.Length > 0)
             {
-                minute_ = int.Parse(this.comboMinute.Text);
+                minute = int.Parse(this.comboMinute.Text);
             }
 
             DateTime date = this.datepickerStart.Value;
-            DateTime day2 = new DateTime(date.Year, date.Month, date.Day, hour24, minute_, 0);
-            cb.StartDate = day2;
+            cb.StartDate = new DateTime(date.Year, date.Month, date.Day, hour24, minute, 0);
 
             if (this.checkIncludeFiles.Checked)
             { cb.Filter = CobaltLibrary.Types.BackupFilter.Include; }
