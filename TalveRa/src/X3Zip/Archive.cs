@@ -666,11 +666,11 @@ namespace TalveRa.X3Zip {
 		/// archive configurations
 		/// </remarks>
 		public bool Open(string File, bool ReadOnly) {
-			bool Exists = false;
+			bool NewFile = false;
 			if(System.IO.File.Exists(File))
-				Exists = false;
+				NewFile = false;
 			else
-				Exists = true;
+				NewFile = true;
 
 			FileAccess fa;
 			FileShare fs;
@@ -700,12 +700,12 @@ namespace TalveRa.X3Zip {
 			// mIsOpen must already be true here, because the private IsX3ZipFile returns false
 			// when the archive is not open. A file without the trailing signature is treated as a
 			// new archive.
-			if(Exists || !IsX3ZipFile()) {
+			if(NewFile || !IsX3ZipFile()) {
 				//create new archive in it's place
 				mIsNew = true;
 				//bail, since we are readonly, no new file to create or info to write
 				if(ReadOnly) {
-					if(Exists) {
+					if(NewFile) {
 						string CreatedFile = mFile;
 						Close(false);
 						//the file did not exist before and was only created by opening it, delete it
@@ -737,7 +737,7 @@ namespace TalveRa.X3Zip {
 				if(Fail) {
 					string CreatedFile = mFile;
 					Close(false);
-					if(Exists) //the file did not exist before, delete the one we created
+					if(NewFile) //the file did not exist before, delete the one we created
 						System.IO.File.Delete(CreatedFile);
 					return false;
 				}
