@@ -1007,8 +1007,8 @@ namespace TalveRa.X3Zip {
 
 			mFileStream.Seek(e.StartData, SeekOrigin.Begin);
 			byte[] Buffer=new byte[mDefaultBufferSize];
-			int BufferRead=0;
-			int BufferRead2=0;
+			int ChunkSize=0;
+			int BytesRead=0;
 			long TotalRead=0; //testing of integrity
 			long OutputSize=0;
 			long Remaining=e.SizeStored;
@@ -1019,22 +1019,22 @@ namespace TalveRa.X3Zip {
 			// early ends the loop when Read returns 0.
 			do {
 				if(Remaining <= mDefaultBufferSize)
-					BufferRead = (int)Remaining;
+					ChunkSize = (int)Remaining;
 				else
-					BufferRead = mDefaultBufferSize;
-				BufferRead2 = mFileStream.Read(Buffer, 0, BufferRead);
+					ChunkSize = mDefaultBufferSize;
+				BytesRead = mFileStream.Read(Buffer, 0, ChunkSize);
 				if(e.Compressed) {
-					ZOut.Write(Buffer, 0, BufferRead2);
+					ZOut.Write(Buffer, 0, BytesRead);
 					OutputSize=ZOut.TotalOut; //since the ZOutputStream wraps, The position of the stream
 					//will not be of the modified output (the uncompressing process) so TargetStream.Position will
 					//not work, so we get the total output to it (which returns a long)
 				}else {
-					TargetStream.Write(Buffer, 0, BufferRead2);
-					OutputSize=OutputSize+BufferRead2;
+					TargetStream.Write(Buffer, 0, BytesRead);
+					OutputSize=OutputSize+BytesRead;
 				}
-				TotalRead=TotalRead+BufferRead2;
-				Remaining=Remaining-BufferRead2;
-			}while(Remaining > 0 && BufferRead2 > 0);
+				TotalRead=TotalRead+BytesRead;
+				Remaining=Remaining-BytesRead;
+			}while(Remaining > 0 && BytesRead > 0);
 			// finish() has to run before the checksum so that all output has reached TargetStream.
 			if(e.Compressed) {
 				ZOut.Flush();
@@ -1082,7 +1082,7 @@ namespace TalveRa.X3Zip {
 			if(!IsOpen)
 				return false;
 
-			bool Checksummed=false;
+			bool AnyChecksumFailed=false;
 
 			// This stops at the first entry that fails to extract. ChecksumFailed is reset after
 			// each entry, so it is collected here, and the result is true if any extracted entry
@@ -1092,8 +1092,8 @@ namespace TalveRa.X3Zip {
 					return false;
 				else
 					if(ChecksumFailed)
-						Checksummed=true;
-			mChecksumFailed=Checksummed;
+						AnyChecksumFailed=true;
+			mChecksumFailed=AnyChecksumFailed;
 			return true;
 		}
 		#endregion
