@@ -523,19 +523,19 @@ namespace TalveRa.Wizard
         public void WizardAddPage(bool AutoGenerateName)
         {
             Wizard ctrl = this;
-            IDesignerHost service = (IDesignerHost)GetService(typeof(IDesignerHost));
-            IComponentChangeService service2 = (IComponentChangeService)GetService(typeof(IComponentChangeService));
+            IDesignerHost host = (IDesignerHost)GetService(typeof(IDesignerHost));
+            IComponentChangeService changeService = (IComponentChangeService)GetService(typeof(IComponentChangeService));
             // Creation and insertion form one designer transaction, so a single undo reverts both.
             // Outside the designer there are no designer services, and the page is made and added alone.
-            DesignerTransaction transaction = service == null ? null : service.CreateTransaction("Add Wizard Page");
+            DesignerTransaction transaction = host == null ? null : host.CreateTransaction("Add Wizard Page");
 
-            WizardPage Page = service == null ? new WizardPage() : (WizardPage)service.CreateComponent(typeof(WizardPage));
+            WizardPage Page = host == null ? new WizardPage() : (WizardPage)host.CreateComponent(typeof(WizardPage));
 
             // The changing and changed notifications bracket the collection edit so the designer
             // records and serializes the new Pages content.
-            if (service2 != null) service2.OnComponentChanging(ctrl, null);
+            if (changeService != null) changeService.OnComponentChanging(ctrl, null);
             ctrl.Pages.Add(Page, AutoGenerateName);
-            if (service2 != null) service2.OnComponentChanged(ctrl, null, null, null);
+            if (changeService != null) changeService.OnComponentChanged(ctrl, null, null, null);
 
             if (transaction != null) transaction.Commit();
 
@@ -954,19 +954,19 @@ namespace TalveRa.Wizard
         {
             if (Page != null && mPages.Contains(Page))
             {
-                IDesignerHost service = (IDesignerHost)GetService(typeof(IDesignerHost));
-                IComponentChangeService service2 = (IComponentChangeService)GetService(typeof(IComponentChangeService));
+                IDesignerHost host = (IDesignerHost)GetService(typeof(IDesignerHost));
+                IComponentChangeService changeService = (IComponentChangeService)GetService(typeof(IComponentChangeService));
                 // Outside the designer there are no such services, and the page only leaves the
                 // collection.
-                DesignerTransaction transaction = service == null ? null : service.CreateTransaction("Remove Page");
+                DesignerTransaction transaction = host == null ? null : host.CreateTransaction("Remove Page");
 
-                if (service2 != null) service2.OnComponentChanging(this, null);
+                if (changeService != null) changeService.OnComponentChanging(this, null);
                 mPages.Remove(Page);
-                if (service2 != null) service2.OnComponentChanged(this, null, null, null);
+                if (changeService != null) changeService.OnComponentChanged(this, null, null, null);
 
                 // The component is destroyed after it leaves the collection, inside the same
                 // transaction, so undo restores both steps.
-                if (service != null) service.DestroyComponent(Page);
+                if (host != null) host.DestroyComponent(Page);
 
                 if (transaction != null) transaction.Commit();
             }
@@ -1143,7 +1143,7 @@ namespace TalveRa.Wizard
             IntPtr hdc = gr.GetHdc(); // Getting Windows Device Context for our Graphics instance
 
             // We ask usercontrol to draw itself to Graphics-attached Bitmap via Windows Messaging
-            Native.SendMessage(source.Handle, (int)Messages.WM_PRINT, hdc.ToInt32(), PRF_NONCLIENT | PRF_CLIENT | PRF_CHILDREN | PRF_OWNED);
+            Native.SendMessage(source.Handle, Messages.WM_PRINT, hdc.ToInt32(), PRF_NONCLIENT | PRF_CLIENT | PRF_CHILDREN | PRF_OWNED);
 
             // The device context must be released before the Graphics is used again or disposed.
             gr.ReleaseHdc(); // Releasing Windows Device Context
