@@ -522,7 +522,6 @@ namespace TalveRa.Wizard
 
         public void WizardAddPage(bool AutoGenerateName)
         {
-            Wizard ctrl = this;
             IDesignerHost host = (IDesignerHost)GetService(typeof(IDesignerHost));
             IComponentChangeService changeService = (IComponentChangeService)GetService(typeof(IComponentChangeService));
             // Creation and insertion form one designer transaction, so a single undo reverts both.
@@ -533,9 +532,9 @@ namespace TalveRa.Wizard
 
             // The changing and changed notifications bracket the collection edit so the designer
             // records and serializes the new Pages content.
-            if (changeService != null) changeService.OnComponentChanging(ctrl, null);
-            ctrl.Pages.Add(Page, AutoGenerateName);
-            if (changeService != null) changeService.OnComponentChanged(ctrl, null, null, null);
+            if (changeService != null) changeService.OnComponentChanging(this, null);
+            Pages.Add(Page, AutoGenerateName);
+            if (changeService != null) changeService.OnComponentChanged(this, null, null, null);
 
             if (transaction != null) transaction.Commit();
 
@@ -579,8 +578,7 @@ namespace TalveRa.Wizard
                 return;
             }
 
-            WizardPage p = mPages[index];
-            ActivatePage(p);
+            ActivatePage(mPages[index]);
         }
 
         protected internal void ActivatePage(WizardPage Page)
@@ -885,9 +883,6 @@ namespace TalveRa.Wizard
         /// </summary>
         private void WizardUpdateCommandButtonPositions()
         {
-            int iWizardButtonSpace = mWizardButtonSpace;
-            int iWizardButtonCancelSpace = mWizardButtonCancelSpace;
-
             Rectangle rectButtonCancel = new Rectangle(0, 0, 0, 0);
             rectButtonCancel.Width = buttonCancel.Width;
             rectButtonCancel.Height = buttonCancel.Height;
@@ -904,7 +899,7 @@ namespace TalveRa.Wizard
             rectButtonNext.Height = buttonNext.Height;
             // Next sits left of Cancel with WizardButtonCancelSpace between them. Continuing the
             // example, 415 - 75 - 7 = 333.
-            rectButtonNext.X = (rectButtonCancel.X - rectButtonNext.Width) - (iWizardButtonCancelSpace);
+            rectButtonNext.X = (rectButtonCancel.X - rectButtonNext.Width) - (mWizardButtonCancelSpace);
             rectButtonNext.Y = rectButtonCancel.Y;
             buttonNext.Bounds = rectButtonNext;
 
@@ -913,7 +908,7 @@ namespace TalveRa.Wizard
             rectButtonPrevious.Height = buttonPrevious.Height;
             // Previous sits left of Next with WizardButtonSpace between them. Continuing the
             // example, 333 - 75 - 2 = 256.
-            rectButtonPrevious.X = (rectButtonNext.X - rectButtonPrevious.Width) - (iWizardButtonSpace);
+            rectButtonPrevious.X = (rectButtonNext.X - rectButtonPrevious.Width) - (mWizardButtonSpace);
             rectButtonPrevious.Y = rectButtonNext.Y;
             buttonPrevious.Bounds = rectButtonPrevious;
 
@@ -1135,15 +1130,14 @@ namespace TalveRa.Wizard
 
         public Bitmap Snapshot()
         {
-            Wizard source = this;
             // The bitmap matches the control's full size, and the caller owns it and must dispose
             // it. Reading Handle forces the window to be created.
-            Bitmap bm = new Bitmap(source.Width, source.Height); // Creating a Bitmap variable and initiating its instance
+            Bitmap bm = new Bitmap(Width, Height); // Creating a Bitmap variable and initiating its instance
             Graphics gr = Graphics.FromImage(bm); // Using Graphics.FromImage to be able to "draw" to a Bitmap instance
             IntPtr hdc = gr.GetHdc(); // Getting Windows Device Context for our Graphics instance
 
             // We ask usercontrol to draw itself to Graphics-attached Bitmap via Windows Messaging
-            Native.SendMessage(source.Handle, Messages.WM_PRINT, hdc.ToInt32(), PRF_NONCLIENT | PRF_CLIENT | PRF_CHILDREN | PRF_OWNED);
+            Native.SendMessage(Handle, Messages.WM_PRINT, hdc.ToInt32(), PRF_NONCLIENT | PRF_CLIENT | PRF_CHILDREN | PRF_OWNED);
 
             // The device context must be released before the Graphics is used again or disposed.
             gr.ReleaseHdc(); // Releasing Windows Device Context
