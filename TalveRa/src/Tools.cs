@@ -105,8 +105,7 @@ namespace TalveRa
 			// OriginalText unchanged.
 			foreach (char c in CharactersToRemove)
 			{
-				string String_c = c.ToString();
-				Output = Output.Replace(String_c, null);
+				Output = Output.Replace(c.ToString(), null);
 			}
 
 			return Output;
