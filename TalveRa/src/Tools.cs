@@ -469,7 +469,7 @@ namespace TalveRa
 		/// if the screen shot could not be completed.</returns>
 		public static Bitmap GetScreenShot()
 		{
-			IntPtr hImg1, hImg2, hDc;
+			IntPtr hMemDc, hBitmap, hDc;
 			int X, Y;
 
 			// First, get a device context. Note that the SCREEN writes a DC (device context),
@@ -477,7 +477,7 @@ namespace TalveRa
 			hDc = Native.GetDC(Native.GetDesktopWindow());
 
 			// Now, Create a copy of that device context in memory
-			hImg1 = Native.CreateCompatibleDC(hDc);
+			hMemDc = Native.CreateCompatibleDC(hDc);
 
 			// SM_CXSCREEN and SM_CYSCREEN give the primary display size in pixels, so the capture
 			// is X by Y starting at 0,0 of that display.
@@ -485,33 +485,33 @@ namespace TalveRa
 			Y = Native.GetSystemMetrics(TalveRa.Win32.Types.SystemMetric.SM_CYSCREEN);
 
 			// Fill the bitmap with a compatible bitmap
-			hImg2 = Native.CreateCompatibleBitmap(hDc, X, Y);
+			hBitmap = Native.CreateCompatibleBitmap(hDc, X, Y);
 
 			// CreateCompatibleBitmap returns zero when it fails, and in that case null is
 			// returned.
-			if (hImg2 != IntPtr.Zero)
+			if (hBitmap != IntPtr.Zero)
 			{
 				// Set a System Bitmap of the compatible Image to the device
 				// context (in memory)
-				IntPtr hBmp = Native.SelectObject(hImg1, hImg2);
+				IntPtr hOldObject = Native.SelectObject(hMemDc, hBitmap);
 
 				// Draw an image of the source device context to the in-memory
 				// device context
-				Native.BitBlt(hImg1, 0, 0, X, Y, hDc, 0, 0, TernaryRasterOperations.SRCCOPY);
+				Native.BitBlt(hMemDc, 0, 0, X, Y, hDc, 0, 0, TernaryRasterOperations.SRCCOPY);
 
 				// Copy the Image out of the in-memory device context
-				Native.SelectObject(hImg1, hBmp);
+				Native.SelectObject(hMemDc, hOldObject);
 
 				// Clean up
-				Native.DeleteDC(hImg1);
-				// The old object is put back into hImg1 before the DC is deleted, so hImg2 is no
+				Native.DeleteDC(hMemDc);
+				// The old object is put back into hMemDc before the DC is deleted, so hBitmap is no
 				// longer selected into any DC when the image is read from it.
 				Native.ReleaseDC(Native.GetDesktopWindow(), hDc);
 
 				// Get the bitmap object from the image handle
-				Bitmap bmp = Image.FromHbitmap(hImg2);
+				Bitmap bmp = Image.FromHbitmap(hBitmap);
 				// FromHbitmap makes a copy, so the native bitmap is no longer needed.
-				Native.DeleteObject(hImg2);
+				Native.DeleteObject(hBitmap);
 
 				return bmp;
 			}
