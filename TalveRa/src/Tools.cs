@@ -553,14 +553,14 @@ namespace TalveRa
 			{
 				return true;
 			}
-			string AllLoader = "";
+			string Contents = "";
 			StreamReader sr = null;
 			try
 			{
 				// StreamReader detects the encoding from a byte order mark and otherwise uses
 				// UTF-8.
 				sr = new StreamReader(ofd.FileName);
-				AllLoader = sr.ReadToEnd();
+				Contents = sr.ReadToEnd();
 				sr.Close();
 				sr.Dispose();
 			}
@@ -570,7 +570,7 @@ namespace TalveRa
 				return false;
 			}
 			// Text is assigned only after the whole file has been read.
-			Text = AllLoader;
+			Text = Contents;
 			return true;
 		}
 		#endregion
