@@ -161,14 +161,14 @@ namespace TalveRa
 				if (p.Id != ProcessDetection.CurrentProcess.Id)
 				{
 					//Reset the path...
-					string CurrentModuleFile = "";
+					string ProcessModuleFile = "";
 					
 					//Try to obtain the file path
 					try
 					{
 						// Processes skipped here never count as matches, so an instance the caller
 						// cannot inspect goes unseen.
-						CurrentModuleFile = p.MainModule.FileName;
+						ProcessModuleFile = p.MainModule.FileName;
 					}
 					catch
 					{
@@ -179,7 +179,7 @@ namespace TalveRa
 
 					//Compare. Ingore case since we don't want to get application by creating A.exe while trying to kill a.exe from working. Its best
 					//to rule this one out before relying on windows to do so.
-					if(String.Compare(CurrentModuleFile, ModuleFile, true) == 0)
+					if(String.Compare(ProcessModuleFile, ModuleFile, true) == 0)
 					{
 						Count++;
 					}
