@@ -932,8 +932,7 @@ namespace TalveRa.X3Zip
 
 			// SubData is not disposed because a Bitmap built from a stream needs that stream for
 			// its whole lifetime.
-			Bitmap Picture = new Bitmap(SubData);
-			return Picture;
+			return new Bitmap(SubData);
 		}
 
 		/// <summary>
@@ -1131,8 +1130,7 @@ namespace TalveRa.X3Zip
 
 			// ReadString expects exactly the length-prefixed form written by Add(string, string,
 			// bool). Text stored any other way will not decode.
-			string Data = SubReader.ReadString();
-			return Data;
+			return SubReader.ReadString();
 		}
 
 		/// <summary>
