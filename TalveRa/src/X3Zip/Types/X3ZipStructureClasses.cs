@@ -414,7 +414,7 @@ namespace TalveRa.X3Zip.Types
 		public int BinaryLength;
 
 		public string Name = "";
-		public byte Type = 1;
+		public byte Type = (byte)ResourceType.Text;
 
 		public ResourceInfo()
 		{
