@@ -33,15 +33,15 @@ namespace TalveRa.Tests
 		{
 			string Source = Path.Combine(Folder, "small.txt");
 			File.WriteAllText(Source, "small file");
-			string File1 = Path.Combine(Folder, "test.x3z");
+			string ArchiveFile = Path.Combine(Folder, "test.x3z");
 			Archive Writer = new Archive();
-			Assert.True(Writer.Open(File1));
+			Assert.True(Writer.Open(ArchiveFile));
 			Assert.NotNull(Writer.AddFile(Source, "small.txt", "Docs"));
 			Assert.True(Writer.AddData(new MemoryStream(Block(3000)), "block.bin", "Docs/Sub").Compressed);
 			Writer.Close();
 
 			Archive Reader = new Archive();
-			Assert.True(Reader.Open(File1, true));
+			Assert.True(Reader.Open(ArchiveFile, true));
 			Assert.False(Reader.IsNew);
 			Assert.True(Reader.IsEntry("block.bin", "Docs/Sub"));
 			Assert.True(Reader.DataSize < Reader.DataSizeOriginal);
@@ -89,19 +89,19 @@ namespace TalveRa.Tests
 		[Fact]
 		public void ResourceFileRoundTripsTextDataAndImage()
 		{
-			string File1 = Path.Combine(Folder, "test.x3r");
+			string ResourceFile = Path.Combine(Folder, "test.x3r");
 			Bitmap Picture = new Bitmap(3, 2);
 			Picture.SetPixel(2, 1, Color.FromArgb(255, 10, 200, 30));
 			Resources Writer = new Resources();
-			Assert.True(Writer.Open(File1));
+			Assert.True(Writer.Open(ResourceFile));
 			Assert.True(Writer.Add("Text", "Hello, resources"));
 			Assert.True(Writer.Add("Data", Block(700)));
 			Assert.True(Writer.Add("Image", Picture));
 			Writer.Close();
 
 			Resources Reader = new Resources();
-			Assert.True(Reader.IsResourceFile(File1));
-			Assert.True(Reader.Open(File1));
+			Assert.True(Reader.IsResourceFile(ResourceFile));
+			Assert.True(Reader.Open(ResourceFile));
 			Assert.Equal("Hello, resources", Reader.ExtractText("Text"));
 			Assert.Equal(Block(700), Reader.ExtractBinary("Data"));
 			Assert.Null(Reader.ExtractText("Data"));
