@@ -48,7 +48,7 @@ namespace TalveRa.X3Zip.Types
 				}
 				else if (Field.FieldType == typeof(int))
 				{
-					Field.SetValue(this, (int)0);
+					Field.SetValue(this, 0);
 				}
 				else if (Field.FieldType == typeof(long))
 				{
