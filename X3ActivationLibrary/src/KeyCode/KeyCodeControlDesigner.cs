@@ -30,8 +30,6 @@ namespace X3ActivationLibrary.KeyCode
         /// otherwise, false.</returns>
         protected override bool GetHitTest(Point point)
         {
-            KeyCodeControl control = this.Control as KeyCodeControl;
-
             return false;
         }
     }
