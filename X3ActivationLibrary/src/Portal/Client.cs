@@ -122,12 +122,12 @@ namespace X3ActivationLibrary.Portal
                     return true;
                 }
 
-                mFailInfo = String.Format("Not an Activation Portal.", new object[0]);
+                mFailInfo = "Not an Activation Portal.";
                 return false;
             }
             catch (WebException e)
             {
-                mFailInfo = String.Format("Web Error: {0}.", e.Message.ToString());
+                mFailInfo = String.Format("Web Error: {0}.", e.Message);
                 return false;
             }
             catch
