@@ -262,13 +262,13 @@ namespace CobaltLibrary
 
         #region Initialization/UnInitialization
         public bool Initialize(
-            System.Windows.Forms.Form mParentForm,
+            System.Windows.Forms.Form Parent,
             string CobaltFileLocation,
             string DefaultBackupFolder,
             int MinutesUntilBackupRetries,
             bool Enabled)
         {
-            ParentForm = mParentForm;
+            ParentForm = Parent;
 
             // The folder of the settings file also holds Alerts.bin and Log.bin, so it must exist
             // before any of them are opened.
