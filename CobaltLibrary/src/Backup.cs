@@ -556,8 +556,8 @@ namespace CobaltLibrary
 			mFilterInclude = "";
 			mFilterExclude = "";
 			mIncremental = false;
-			// Runs while Modified still holds its handlers, so they get one last event before line
-			// 664 detaches them.
+			// Runs while Modified still holds its handlers, so they get one last event before the
+			// line below detaches them.
 			IsModified = false;
 
 			Modified = null;
