@@ -784,9 +784,9 @@ namespace CobaltLibrary
 						{
 							// If the time of day has passed, use the next day of week.
 							if (dayNext > FromDate.DayOfWeek)
-								dtResult = dtResult.AddDays((double)dayNext - (double)dowNow);
+								dtResult = dtResult.AddDays(dayNext - dowNow);
 							else
-								dtResult = dtResult.AddDays(7 - ((double)dowNow - (double)dayNext));
+								dtResult = dtResult.AddDays(7 - (dowNow - dayNext));
 						}
 					}
 					else
@@ -794,9 +794,9 @@ namespace CobaltLibrary
 						// If the day of week is different than today, see if its later in the week or if
 						// it is coming up on the next week.
 						if (dayNext > FromDate.DayOfWeek)
-							dtResult = dtResult.AddDays((double)dayNext - (double)dowNow);
+							dtResult = dtResult.AddDays(dayNext - dowNow);
 						else
-							dtResult = dtResult.AddDays(7 - ((double)dowNow - (double)dayNext));
+							dtResult = dtResult.AddDays(7 - (dowNow - dayNext));
 					}
 
 					break;
