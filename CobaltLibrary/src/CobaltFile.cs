@@ -82,8 +82,7 @@ namespace CobaltLibrary
 				{
 					string localappdata = System.Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
 					string sp = Path.Combine(localappdata, "Cobalt Backup");
-					string pp = Path.Combine(sp, "Configuration.XML");
-					return pp;
+					return Path.Combine(sp, "Configuration.XML");
 				}
 			}
 

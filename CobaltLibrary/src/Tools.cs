@@ -37,8 +37,7 @@ namespace CobaltLibrary
 		{
 			DateTime d = new DateTime(2000, 1, 1, Hour, 0, 0);
 			string s = d.ToString("%h");
-			int i = int.Parse(s);
-			return i;
+			return int.Parse(s);
 		}
 
 
@@ -49,8 +48,7 @@ namespace CobaltLibrary
 		public static string DetermineTimeSuffix(int MilitaryHour)
 		{
 			DateTime d = new DateTime(2000, 1, 1, MilitaryHour, 0, 0);
-			string s = d.ToString("tt");
-			return s;
+			return d.ToString("tt");
 		}
 
 

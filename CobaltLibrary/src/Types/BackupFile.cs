@@ -83,6 +83,6 @@ namespace CobaltLibrary.Types
 		/// Gets the information of the file from the system.
 		/// </summary>
 		/// <returns></returns>
-		public System.IO.FileInfo GetFileInfo() { System.IO.FileInfo fi = new System.IO.FileInfo(this.File); return fi; }
+		public System.IO.FileInfo GetFileInfo() { return new System.IO.FileInfo(this.File); }
 	}
 }

@@ -163,9 +163,7 @@ namespace CobaltLibrary.Types
                     UpdateRoot();
                 }
 
-                string p = System.IO.Path.Combine(mRoot, mPathWithoutRoot);
-
-                return p;
+                return System.IO.Path.Combine(mRoot, mPathWithoutRoot);
             }
             set
             {
@@ -270,8 +268,6 @@ namespace CobaltLibrary.Types
         /// </summary>
         private static string FindDrive(uint VolumeSerialNumber)
         {
-            string drive = "";
-
             // get available drives
             DriveInfo[] drives = DriveInfo.GetDrives();
 
@@ -287,8 +283,7 @@ namespace CobaltLibrary.Types
                     // match a target with no serial.
                     if (workingvolserialnumber != 0)
                     {
-                        drive = workingroot;
-                        return drive;
+                        return workingroot;
                     }
                 }
             }
