@@ -414,16 +414,16 @@ namespace CobaltLibrary
 				if(IsOpen == false) return "";
 				// A null template throws here; an empty one returns an empty string.
 				if(Template.Length <= 0) return "";
-				string _GenerateBackupName = Template;
+				string Candidate = Template;
 				int c = 1;
 				// Tries the plain template first, then appends numbers: with "My Backup" and "My
 				// Backup 1" taken, the result is "My Backup 2".
-				while(GetBackup(_GenerateBackupName) != null)
+				while(GetBackup(Candidate) != null)
 				{
-					_GenerateBackupName = Template + " " + c.ToString();
+					Candidate = Template + " " + c.ToString();
 					c++;
 				}
-				return _GenerateBackupName;
+				return Candidate;
 			}
 
 			/*
