@@ -318,7 +318,7 @@ namespace CobaltLibrary
 
             if (mScheduleMonitorTimer != null)
             {
-                mScheduleMonitorTimer.Change(-1, -1);
+                mScheduleMonitorTimer.Change(Timeout.Infinite, Timeout.Infinite);
                 mScheduleMonitorTimer.Dispose();
                 mScheduleMonitorTimer = null;
             }
