@@ -220,42 +220,42 @@ namespace CobaltLibrary.Types
             }
 
             // setup code type
-            if ((int)pCode < 100)
+            if ((int)pCode < (int)CobaltLogCodeType.Log)
             {
                 // misc code
                 mCodeType = CobaltLogCodeType.Miscellaneous;
             }
-            else if ((int)pCode >= 100 && (int)pCode < 200)
+            else if ((int)pCode >= (int)CobaltLogCodeType.Log && (int)pCode < (int)CobaltLogCodeType.Backup)
             {
                 // log code
                 mCodeType = CobaltLogCodeType.Log;
             }
-            else if ((int)pCode >= 200 && (int)pCode < 300)
+            else if ((int)pCode >= (int)CobaltLogCodeType.Backup && (int)pCode < (int)CobaltLogCodeType.Engine)
             {
                 // backup code
                 mCodeType = CobaltLogCodeType.Backup;
             }
-            else if ((int)pCode >= 300 && (int)pCode < 400)
+            else if ((int)pCode >= (int)CobaltLogCodeType.Engine && (int)pCode < (int)CobaltLogCodeType.Directory)
             {
                 // engine code
                 mCodeType = CobaltLogCodeType.Engine;
             }
-            else if ((int)pCode >= 400 && (int)pCode < 500)
+            else if ((int)pCode >= (int)CobaltLogCodeType.Directory && (int)pCode < (int)CobaltLogCodeType.File)
             {
                 // directory code
                 mCodeType = CobaltLogCodeType.Directory;
             }
-            else if ((int)pCode >= 500 && (int)pCode < 600)
+            else if ((int)pCode >= (int)CobaltLogCodeType.File && (int)pCode < (int)CobaltLogCodeType.BackupStarted)
             {
                 // file code
                 mCodeType = CobaltLogCodeType.File;
             }
-            else if ((int)pCode >= 600 && (int)pCode < 700)
+            else if ((int)pCode >= (int)CobaltLogCodeType.BackupStarted && (int)pCode < (int)CobaltLogCodeType.BackupFinished)
             {
                 // backup started code
                 mCodeType = CobaltLogCodeType.BackupStarted;
             }
-            else if ((int)pCode >= 700 && (int)pCode < 800)
+            else if ((int)pCode >= (int)CobaltLogCodeType.BackupFinished && (int)pCode < 800)
             {
                 // backup finished code
                 mCodeType = CobaltLogCodeType.BackupFinished;
