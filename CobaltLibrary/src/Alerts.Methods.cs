@@ -197,7 +197,7 @@ namespace CobaltLibrary
 			FileStream				inFile			= null;
 			BinaryReader			br				= null;
 			ulong					Signature		= 0;
-			int						OuterCount		= 0;
+			int						AlertCount		= 0;
 			
 			// Backups are resolved by name through the open Cobalt file, so loading without one is
 			// refused.
@@ -217,7 +217,7 @@ namespace CobaltLibrary
 			if(Signature != mSignature)//if the file signature is wrong, return false and continue;
 			{ if(br != null) br.Close(); inFile = null; br = null; return false; }
 
-			try { OuterCount = br.ReadInt32(); }
+			try { AlertCount = br.ReadInt32(); }
 			catch { if(br != null) br.Close(); inFile = null; br = null; return false; }
 
 			// The list is cleared only after signature and count are read, so a bad header leaves
@@ -225,7 +225,7 @@ namespace CobaltLibrary
 			// no longer holds the earlier file, so autosave stays off until this one is loaded.
 			AlertList.Clear();
 			mLoadedFile = "";
-			for(int i = 0 ; i < OuterCount ; i++)
+			for(int i = 0 ; i < AlertCount ; i++)
 			{
 				Backup		b					= null;
 				AlertType	t					= AlertType.Unknown;
