@@ -26,15 +26,15 @@ namespace CobaltLibrary.Controls
             // leaves the current rows as they are.
             set
             {
-                if (mLog != null) { mLog.EventLogChange -= EventLogChangeDelegate; }
+                if (mLog != null) { mLog.EventLogChange -= mLogChangeHandler; }
                 mLog = value;
 
                 if (mLog != null)
                 {
                     UpdateLogList();
-                    EventLogChangeDelegate = new EventLogChangeDelegate(mLog_EventLogChange);
+                    mLogChangeHandler = new EventLogChangeDelegate(mLog_EventLogChange);
 
-                    mLog.EventLogChange += EventLogChangeDelegate;
+                    mLog.EventLogChange += mLogChangeHandler;
                 }
             }
         }
@@ -95,7 +95,7 @@ namespace CobaltLibrary.Controls
 
             if (this.CobaltLog != null)
             {
-                this.CobaltLog.EventLogChange -= EventLogChangeDelegate;
+                this.CobaltLog.EventLogChange -= mLogChangeHandler;
             }
         }
 
@@ -656,7 +656,7 @@ namespace CobaltLibrary.Controls
         protected ColumnHeader mColumnDetailedType;
         protected ColumnHeader mColumnBackupName;
 
-        private EventLogChangeDelegate EventLogChangeDelegate;
+        private EventLogChangeDelegate mLogChangeHandler;
         protected CobaltLog mLog;
         #endregion
     }
