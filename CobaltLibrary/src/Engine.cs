@@ -649,7 +649,6 @@ namespace CobaltLibrary
             byte[] Buffer = new byte[mDefaultBufferSize];
             int BytesRead = 0;
             int BytesToRead = 0;
-            long TotalBytesRead = 0;
             long FileBytesWritten = 0;
             // The loop ends when BytesLeft reaches zero, or when Read returns 0 because the file
             // shrank while being read. A zero-length file still makes one pass with a read of 0
@@ -698,7 +697,6 @@ namespace CobaltLibrary
                     return BackupCopyError.UnableToWriteDestinationFile;
                 }
 
-                TotalBytesRead += BytesRead;
                 FileBytesWritten += BytesRead;
                 BytesLeft -= BytesRead;
                 BackupBytesCopied += BytesRead;
