@@ -41,17 +41,17 @@ namespace Cobalt {
             if (File.Exists(parametersFile.ToLower())) {
                 arguments.Clear();
 
-                var line = "";
+                var contents = "";
                 StreamReader reader = null;
 
                 reader = new StreamReader(parametersFile);
-                line = reader.ReadToEnd();
+                contents = reader.ReadToEnd();
                 reader.Close();
                 reader.Dispose();
 
                 // Any white space separates switches; empty entries from doubled spaces or a
                 // trailing line break are dropped.
-                arguments.AddRange(line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
+                arguments.AddRange(contents.Split((char[])null, StringSplitOptions.RemoveEmptyEntries));
             }
 
             // Matching ignores case. The first unknown switch exits before settings are
