@@ -38,7 +38,7 @@ namespace Cobalt {
             const string parametersFile = @".\parameters.txt";
 
             // When the file exists, its contents replace all real command-line arguments.
-            if (File.Exists(parametersFile.ToLower())) {
+            if (File.Exists(parametersFile)) {
                 arguments.Clear();
 
                 var contents = "";
