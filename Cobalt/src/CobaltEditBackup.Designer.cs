@@ -1551,7 +1551,7 @@ namespace Cobalt
             cb.WeekThursday = this.checkThursday.Checked;
             cb.WeekFriday = this.checkFriday.Checked;
             cb.WeekSaturday = this.checkSaturday.Checked;
-            cb.Interval = (CobaltLibrary.Types.BackupInterval)Enum.ToObject(typeof(CobaltLibrary.Types.BackupInterval), this.comboInterval.SelectedIndex);
+            cb.Interval = (CobaltLibrary.Types.BackupInterval)this.comboInterval.SelectedIndex;
 
             bool isam = string.Compare(this.comboTimeSuffix.Text, "AM", true) == 0;
 
@@ -1766,7 +1766,7 @@ namespace Cobalt
 
         private void comboInterval_SelectedIndexChanged(object sender, EventArgs e)
         {
-            CobaltLibrary.Types.BackupInterval interval = (CobaltLibrary.Types.BackupInterval)Enum.ToObject(typeof(CobaltLibrary.Types.BackupInterval), this.comboInterval.SelectedIndex);
+            CobaltLibrary.Types.BackupInterval interval = (CobaltLibrary.Types.BackupInterval)this.comboInterval.SelectedIndex;
 
             if (!this.Backup.WeekSunday && !this.Backup.WeekMonday && !this.Backup.WeekTuesday && !this.Backup.WeekWednesday && !this.Backup.WeekThursday && !this.Backup.WeekFriday && !this.Backup.WeekSaturday)
             {
