@@ -180,7 +180,7 @@ namespace Cobalt
 			//
 			this.cmenuAlertsRemove.Image = Cobalt.Properties.Resources.TOOL_DELETE_SM;
 			this.cmenuAlertsRemove.Name = "cmenuAlertsRemove";
-			this.cmenuAlertsRemove.ShortcutKeys = ((Keys) (Keys.Delete));
+			this.cmenuAlertsRemove.ShortcutKeys = Keys.Delete;
 			this.cmenuAlertsRemove.Size = new System.Drawing.Size(207, 22);
 			this.cmenuAlertsRemove.Text = "&Remove";
 			this.cmenuAlertsRemove.Click += new System.EventHandler(this.buttonRemove_Click);
