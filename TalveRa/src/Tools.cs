@@ -543,7 +543,7 @@ namespace TalveRa
 			ofd.CheckPathExists = true;
 			ofd.Multiselect = false;
 			ofd.Title = Title;
-			ofd.Filter = string.Format("Text Files (*.txt)|*.txt|All files (*.*)|*.*");
+			ofd.Filter = "Text Files (*.txt)|*.txt|All files (*.*)|*.*";
 			ofd.FilterIndex = 0;
 			ofd.InitialDirectory = InitialDirectory;
 			Result = ofd.ShowDialog();
@@ -595,7 +595,7 @@ namespace TalveRa
 			SaveFileDialog ofd = new SaveFileDialog();
 			ofd.CheckPathExists = true;
 			ofd.Title = Title;
-			ofd.Filter = string.Format("Text Files (*.txt)|*.txt|All files (*.*)|*.*");
+			ofd.Filter = "Text Files (*.txt)|*.txt|All files (*.*)|*.*";
 			ofd.FilterIndex = 0;
 			ofd.InitialDirectory = InitialDirectory;
 			Result = ofd.ShowDialog();
