@@ -592,13 +592,13 @@ namespace TalveRa
 		/// sort</returns>
 		public static bool BrowseTextFileExport(string Title, string InitialDirectory, ref DialogResult Result, string Text)
 		{
-			SaveFileDialog ofd = new SaveFileDialog();
-			ofd.CheckPathExists = true;
-			ofd.Title = Title;
-			ofd.Filter = "Text Files (*.txt)|*.txt|All files (*.*)|*.*";
-			ofd.FilterIndex = 0;
-			ofd.InitialDirectory = InitialDirectory;
-			Result = ofd.ShowDialog();
+			SaveFileDialog sfd = new SaveFileDialog();
+			sfd.CheckPathExists = true;
+			sfd.Title = Title;
+			sfd.Filter = "Text Files (*.txt)|*.txt|All files (*.*)|*.*";
+			sfd.FilterIndex = 0;
+			sfd.InitialDirectory = InitialDirectory;
+			Result = sfd.ShowDialog();
 			if (Result == DialogResult.Cancel)
 			{
 				return true;
@@ -608,7 +608,7 @@ namespace TalveRa
 			{
 				// This constructor overwrites an existing file and writes UTF-8 without a byte
 				// order mark.
-				sw = new StreamWriter(ofd.FileName);
+				sw = new StreamWriter(sfd.FileName);
 				sw.Write(Text);
 				sw.Close();
 				sw.Dispose();
