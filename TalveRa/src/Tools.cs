@@ -309,12 +309,12 @@ namespace TalveRa
 		{
 			// Retrieve the OS
 			OS os = GetOperatingSystem();
-			string byString = AddSpacesToEnum(os);
+			string Name = AddSpacesToEnum(os);
 
-			if (byString.Length > 0)
-				return byString;
+			if (Name.Length > 0)
+				return Name;
 
-			// If byString is length 0, return "Unknown Operating System" instead of a blank string
+			// If Name is length 0, return "Unknown Operating System" instead of a blank string
 			return "Unknown Operating System";
 		}
 		#endregion
