@@ -1009,8 +1009,6 @@ namespace TalveRa.X3Zip {
 			byte[] Buffer=new byte[mDefaultBufferSize];
 			int ChunkSize=0;
 			int BytesRead=0;
-			long TotalRead=0; //testing of integrity
-			long OutputSize=0;
 			long Remaining=e.SizeStored;
 
 			// The data is copied in chunks of at most the buffer size. For example, a SizeStored
@@ -1025,14 +1023,9 @@ namespace TalveRa.X3Zip {
 				BytesRead = mFileStream.Read(Buffer, 0, ChunkSize);
 				if(e.Compressed) {
 					ZOut.Write(Buffer, 0, BytesRead);
-					OutputSize=ZOut.TotalOut; //since the ZOutputStream wraps, The position of the stream
-					//will not be of the modified output (the uncompressing process) so TargetStream.Position will
-					//not work, so we get the total output to it (which returns a long)
 				}else {
 					TargetStream.Write(Buffer, 0, BytesRead);
-					OutputSize=OutputSize+BytesRead;
 				}
-				TotalRead=TotalRead+BytesRead;
 				Remaining=Remaining-BytesRead;
 			}while(Remaining > 0 && BytesRead > 0);
 			// finish() has to run before the checksum so that all output has reached TargetStream.
@@ -1189,7 +1182,6 @@ namespace TalveRa.X3Zip {
 				SourceStream.Seek(0, SeekOrigin.Begin);
 			byte[] Buffer=new byte[mDefaultBufferSize];
 			int BuffSz=0;
-			long TotalRead=0;
 			long OutputSize=0;
 			while((BuffSz=SourceStream.Read(Buffer, 0, mDefaultBufferSize)) > 0) {
 				if(e.Compressed) {
@@ -1200,7 +1192,6 @@ namespace TalveRa.X3Zip {
 					mFileStream.Write(Buffer, 0, BuffSz);
 					OutputSize=OutputSize+BuffSz;
 				}
-				TotalRead=TotalRead+BuffSz;
 			}
 
 			// finish() ends the compressed stream. TotalOut is then the number of bytes placed in
