@@ -552,13 +552,7 @@ namespace TalveRa.X3Zip
 				return null;
 			}
 
-			Types.Entry EntryObject = mArchive.GetEntry(Name);
-			if (EntryObject == null)
-			{
-				return null;
-			}
-
-			return EntryObject;
+			return mArchive.GetEntry(Name);
 		}
 
 		/// <summary>
@@ -612,13 +606,7 @@ namespace TalveRa.X3Zip
 
 			// The resource description lives in the entry's own reserved data, which AddToArchive
 			// writes.
-			Types.ResourceInfo Info = ConvertBytesToResourceInfo(mArchive.GetReservedData(e));
-			if (Info == null)
-			{
-				return null;
-			}
-
-			return Info;
+			return ConvertBytesToResourceInfo(mArchive.GetReservedData(e));
 		}
 		#endregion
 
@@ -1330,8 +1318,6 @@ namespace TalveRa.X3Zip
 				return false;
 			}
 
-			byte[] Data = BinaryData;
-
 			Types.ResourceInfo Info = new Types.ResourceInfo();
 			Info.Type = (byte)Types.ResourceType.Binary;
 			Info.Name = Name;
@@ -1339,11 +1325,11 @@ namespace TalveRa.X3Zip
 			Info.ImageHeight = 0;
 			Info.TextLength = 0;
 			// Binary data is stored raw, so BinaryLength and DataSize are always equal.
-			Info.BinaryLength = Data.Length;
-			Info.DataSize = Data.Length;
+			Info.BinaryLength = BinaryData.Length;
+			Info.DataSize = BinaryData.Length;
 			Info.ResourceInfoSize = Info.Size;
 
-			if (AddToArchive(Info, Data, Save) == false)
+			if (AddToArchive(Info, BinaryData, Save) == false)
 			{
 				return false;
 			}
