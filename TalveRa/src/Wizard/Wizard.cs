@@ -1006,7 +1006,7 @@ namespace TalveRa.Wizard
             WizardRemovePage();
         }
 
-        protected internal void WizardPageClosing(object sender, EventArgs e)
+        protected internal void WizardPageDisposed(object sender, EventArgs e)
         {
             // This is an exact type check, so senders of a type derived from WizardPage are
             // ignored.

@@ -46,14 +46,14 @@ namespace TalveRa.Wizard
                 page.Name = mOwner.Name + "Page" + (mPages.Count + 1);
             }
             mPages.Add(page);
-            page.Disposed += mOwner.WizardPageClosing;
+            page.Disposed += mOwner.WizardPageDisposed;
             page.WizardPageChanged += mOwner.WizardPageChanged;
         }
 
         public void Remove(WizardPage page)
         {
             if (!mPages.Remove(page)) return;
-            page.Disposed -= mOwner.WizardPageClosing;
+            page.Disposed -= mOwner.WizardPageDisposed;
             page.WizardPageChanged -= mOwner.WizardPageChanged;
         }
     }
