@@ -313,7 +313,7 @@ namespace X3ActivationLibrary.KeyCode
         /// <summary>
         /// Event: EventKeyCodeChanged
         /// Description: Monitors changes as the user types in keycode.
-        /// Parameters: EventKeyCodeArgs(string pKeycode, bool pValid)
+        /// Parameters: EventKeyCodeChangedArgs(string pKeyCode, bool pValid)
         /// </summary>
         [Category("\tKey Code Control")]
         [DisplayName("Key Code Changed")]

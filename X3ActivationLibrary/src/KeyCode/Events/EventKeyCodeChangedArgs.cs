@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace X3ActivationLibrary.KeyCode.Events
 {
     /// <summary>
-    /// Event arguments for the <see cref="KeyCodeControl.KeyCodeChanged">OnChange Event</see>.
+    /// Event arguments for the <see cref="KeyCodeControl.EventKeyCodeChanged">OnChange Event</see>.
     /// </summary>
     public class EventKeyCodeChangedArgs : EventArgs
     {
