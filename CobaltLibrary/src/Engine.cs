@@ -484,7 +484,7 @@ namespace CobaltLibrary
                         case StartBackupResult.FailedToStartBackupThread:
                             {
                                 TB.Status = BackupStatus.Error;
-                                CobaltLog.Add(new CobaltLogItem(TB.Name, CobaltLogCode.InternalEngineFailure, string.Empty, string.Format("The Engine failed to create/start a thread to start this backup. Could be lack of free memory.")));
+                                CobaltLog.Add(new CobaltLogItem(TB.Name, CobaltLogCode.InternalEngineFailure, string.Empty, "The Engine failed to create/start a thread to start this backup. Could be lack of free memory."));
 
                                 break;
                             }
@@ -496,7 +496,7 @@ namespace CobaltLibrary
                             }
                         default:
                             {
-                                CobaltLog.Add(new CobaltLogItem(TB.Name, CobaltLogCode.InternalEngineFailure, string.Empty, string.Format("There was an unknown error trying to start the backup.")));
+                                CobaltLog.Add(new CobaltLogItem(TB.Name, CobaltLogCode.InternalEngineFailure, string.Empty, "There was an unknown error trying to start the backup."));
 
                                 TB.Status = BackupStatus.Error;
                                 break;
@@ -562,7 +562,7 @@ namespace CobaltLibrary
             }
             catch
             {
-                CobaltLog.Add(new CobaltLogItem(b.Name, CobaltLibrary.Types.CobaltLogCode.InfoFail, Source, string.Format("Failed to get file information / specifications for source file. This file could be in use (locked) by another application.")));
+                CobaltLog.Add(new CobaltLogItem(b.Name, CobaltLibrary.Types.CobaltLogCode.InfoFail, Source, "Failed to get file information / specifications for source file. This file could be in use (locked) by another application."));
                 return BackupCopyError.UnableToGetSourceInfo;
             }
 
@@ -599,7 +599,7 @@ namespace CobaltLibrary
                         }
                         catch
                         {
-                            CobaltLog.Add(new CobaltLogItem(b.Name, CobaltLibrary.Types.CobaltLogCode.Delete, Destination, string.Format("Failed to overwrite (delete) destination file for backup. The file may still successfully copy, but could be in use (locked) by another application.")));
+                            CobaltLog.Add(new CobaltLogItem(b.Name, CobaltLibrary.Types.CobaltLogCode.Delete, Destination, "Failed to overwrite (delete) destination file for backup. The file may still successfully copy, but could be in use (locked) by another application."));
                         }
                     }
                 }
@@ -627,7 +627,7 @@ namespace CobaltLibrary
             catch
             {
                 fsSource = null;
-                CobaltLog.Add(new CobaltLogItem(b.Name, CobaltLibrary.Types.CobaltLogCode.Open, Source, string.Format("Failed to open source file for reading. The file could be in use (locked) by another application.")));
+                CobaltLog.Add(new CobaltLogItem(b.Name, CobaltLibrary.Types.CobaltLogCode.Open, Source, "Failed to open source file for reading. The file could be in use (locked) by another application."));
                 return BackupCopyError.UnableToOpenSourceFile;
             }
 
@@ -642,7 +642,7 @@ namespace CobaltLibrary
                 fsSource.Close();
                 fsSource = null;
                 fsTarget = null;
-                CobaltLog.Add(new CobaltLogItem(b.Name, CobaltLibrary.Types.CobaltLogCode.Open, Destination, string.Format("Failed to open destination file for writing. The file could be in use (locked) by another application.")));
+                CobaltLog.Add(new CobaltLogItem(b.Name, CobaltLibrary.Types.CobaltLogCode.Open, Destination, "Failed to open destination file for writing. The file could be in use (locked) by another application."));
                 return BackupCopyError.UnableToOpenDestinationFile;
             }
 
@@ -679,7 +679,7 @@ namespace CobaltLibrary
                     fsSource.Close();
                     fsSource = null;
                     fsTarget = null;
-                    CobaltLog.Add(new CobaltLogItem(b.Name, CobaltLibrary.Types.CobaltLogCode.Read, Source, string.Format("Failed to read data from source file. The file could be in use (locked) by another application.")));
+                    CobaltLog.Add(new CobaltLogItem(b.Name, CobaltLibrary.Types.CobaltLogCode.Read, Source, "Failed to read data from source file. The file could be in use (locked) by another application."));
                     return BackupCopyError.UnableToReadSourceFile;
                 }
 
@@ -693,7 +693,7 @@ namespace CobaltLibrary
                     fsSource.Close();
                     fsSource = null;
                     fsTarget = null;
-                    CobaltLog.Add(new CobaltLogItem(b.Name, CobaltLibrary.Types.CobaltLogCode.Write, Source, string.Format("Failed to write data to destination file. The file could be in use (locked) by another application.")));
+                    CobaltLog.Add(new CobaltLogItem(b.Name, CobaltLibrary.Types.CobaltLogCode.Write, Source, "Failed to write data to destination file. The file could be in use (locked) by another application."));
                     return BackupCopyError.UnableToWriteDestinationFile;
                 }
 
@@ -803,7 +803,7 @@ namespace CobaltLibrary
             {
                 // This runs on the backup thread itself, so it must not wait for that thread.
                 StopBackup(false);
-                CobaltLog.Add(new CobaltLogItem(CobaltLibrary.Types.CobaltLogCode.BackupStartFailed, string.Empty, string.Format("Backup thread tried to start, but the object to backup did not exist.")));
+                CobaltLog.Add(new CobaltLogItem(CobaltLibrary.Types.CobaltLogCode.BackupStartFailed, string.Empty, "Backup thread tried to start, but the object to backup did not exist."));
                 return;
             }
 
@@ -813,7 +813,7 @@ namespace CobaltLibrary
             {
                 CurrentBackup.Status = BackupStatus.Clear;
                 RunEventBackupStarted(CurrentBackup);
-                CobaltLog.Add(new CobaltLogItem(CurrentBackup.Name, CobaltLibrary.Types.CobaltLogCode.BackupStartSuccess, string.Empty, string.Format("Backup started successfully.")));
+                CobaltLog.Add(new CobaltLogItem(CurrentBackup.Name, CobaltLibrary.Types.CobaltLogCode.BackupStartSuccess, string.Empty, "Backup started successfully."));
 
                 // If the target folder cannot be created, the run ends here as MissingTarget.
                 if (!Directory.Exists(CurrentBackup.BackupTarget.Path))
@@ -889,7 +889,7 @@ namespace CobaltLibrary
                             }
                             catch
                             {
-                                CobaltLog.Add(new CobaltLogItem(CurrentBackup.Name, CobaltLibrary.Types.CobaltLogCode.CreateDirectory, TargetFile, string.Format("Failed to create directory at target location. Any files to be copied in this folder will cause this to retry.")));
+                                CobaltLog.Add(new CobaltLogItem(CurrentBackup.Name, CobaltLibrary.Types.CobaltLogCode.CreateDirectory, TargetFile, "Failed to create directory at target location. Any files to be copied in this folder will cause this to retry."));
                             }
                         }
                     }
@@ -909,7 +909,7 @@ namespace CobaltLibrary
                             {
                                 // Only this file is skipped. The run goes on with the next item
                                 // and ends as Incomplete.
-                                CobaltLog.Add(new CobaltLogItem(CurrentBackup.Name, CobaltLibrary.Types.CobaltLogCode.CreateDirectory, TargetFile, string.Format("Failed to create folder for destination file.")));
+                                CobaltLog.Add(new CobaltLogItem(CurrentBackup.Name, CobaltLibrary.Types.CobaltLogCode.CreateDirectory, TargetFile, "Failed to create folder for destination file."));
                                 CurrentBackup.Status = BackupStatus.Incomplete;
 
                                 // Ignore this file, there is no place to create it
@@ -942,7 +942,7 @@ namespace CobaltLibrary
                     if (mShouldStopBackup)
                     {
                         CurrentBackup.Status = BackupStatus.Incomplete;
-                        CobaltLog.Add(new CobaltLogItem(CurrentBackup.Name, CobaltLibrary.Types.CobaltLogCode.UserAction, string.Empty, string.Format("Backup was aborted, cancelled, or you exited Cobalt while a backup was in progress. You may just have selected cancel.")));
+                        CobaltLog.Add(new CobaltLogItem(CurrentBackup.Name, CobaltLibrary.Types.CobaltLogCode.UserAction, string.Empty, "Backup was aborted, cancelled, or you exited Cobalt while a backup was in progress. You may just have selected cancel."));
                         break;
                     }
                 }
@@ -979,12 +979,12 @@ namespace CobaltLibrary
                             }
                         case BackupStatus.Incomplete:
                             {
-                                CobaltLog.Add(new CobaltLogItem(CurrentBackup.Name, CobaltLibrary.Types.CobaltLogCode.BackupFinishFailed, string.Empty, string.Format("This backup finished successfully, but some files or folders may not have copied.")));
+                                CobaltLog.Add(new CobaltLogItem(CurrentBackup.Name, CobaltLibrary.Types.CobaltLogCode.BackupFinishFailed, string.Empty, "This backup finished successfully, but some files or folders may not have copied."));
                                 break;
                             }
                         default:
                             {
-                                CobaltLog.Add(new CobaltLogItem(CurrentBackup.Name, CobaltLibrary.Types.CobaltLogCode.BackupFinishFailed, string.Empty, string.Format("This backup failed. Either there isn't enough free space or the destination is missing.")));
+                                CobaltLog.Add(new CobaltLogItem(CurrentBackup.Name, CobaltLibrary.Types.CobaltLogCode.BackupFinishFailed, string.Empty, "This backup failed. Either there isn't enough free space or the destination is missing."));
                                 break;
                             }
                     }
@@ -993,7 +993,7 @@ namespace CobaltLibrary
                 {
                     if (!mShouldStopBackup)
                     {
-                        CobaltLog.Add(new CobaltLogItem(CurrentBackup.Name, CobaltLibrary.Types.CobaltLogCode.BackupFinishSuccess, string.Empty, string.Format("This backup finished successfully.")));
+                        CobaltLog.Add(new CobaltLogItem(CurrentBackup.Name, CobaltLibrary.Types.CobaltLogCode.BackupFinishSuccess, string.Empty, "This backup finished successfully."));
                     }
                 }
 
@@ -1092,7 +1092,7 @@ namespace CobaltLibrary
                         {
                             Name = mCurrentBackup.Name;
                         }
-                        CobaltLog.Add(new CobaltLogItem(Name, CobaltLibrary.Types.CobaltLogCode.InternalEngineFailure, string.Empty, string.Format("Attempted to stop a backup in progress and it did not abort (timed out). I had to manually abort that thread.")));
+                        CobaltLog.Add(new CobaltLogItem(Name, CobaltLibrary.Types.CobaltLogCode.InternalEngineFailure, string.Empty, "Attempted to stop a backup in progress and it did not abort (timed out). I had to manually abort that thread."));
                     }
                 }
             }
