@@ -231,7 +231,6 @@ namespace CobaltLibrary
 				AlertType	t					= AlertType.Unknown;
 				DateTime	d					= new DateTime();
 				ulong		f					= 0;
-				Alert		a;
 				try
 				{
 					b = Engine.CobaltFile.GetBackup(br.ReadString());
@@ -251,8 +250,7 @@ namespace CobaltLibrary
 				// on, the next save removes them from the file.
 				if(b != null)
 				{
-					a = new Alert(b, t, d, f);
-					AlertList.Add(a);
+					AlertList.Add(new Alert(b, t, d, f));
 				}
 			}
 

@@ -107,8 +107,7 @@ namespace CobaltLibrary
 					DateTime [] dr = new DateTime[mBackups.Count];
 					for(int i = 0; i < mBackups.Count; i++)
 					{
-						Backup b = mBackups[i];
-						dr[i] = b.ScheduledTime;
+						dr[i] = mBackups[i].ScheduledTime;
 					}
 					return dr;
 				}

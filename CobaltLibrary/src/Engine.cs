@@ -346,8 +346,7 @@ namespace CobaltLibrary
         #region Import/Export
         public bool Import(string ImportFile)
         {
-            string BackupToFile = Path.ChangeExtension(CobaltFilePath, ".backup.xml");
-            return Import(ImportFile, BackupToFile);
+            return Import(ImportFile, Path.ChangeExtension(CobaltFilePath, ".backup.xml"));
         }
 
         public bool Import(string ImportFile, string BackupToFile)

@@ -36,8 +36,7 @@ namespace CobaltLibrary
 		public static int ConvertTo12HourTime(int Hour)
 		{
 			DateTime d = new DateTime(2000, 1, 1, Hour, 0, 0);
-			string s = d.ToString("%h");
-			return int.Parse(s);
+			return int.Parse(d.ToString("%h"));
 		}
 
 

@@ -143,9 +143,7 @@ namespace CobaltLibrary.Controls
 
             for (int i=0; i<mLog.Items.Count; i++)
             {
-                CobaltLogItem item = mLog.Items[i];
-
-                OnAddCobaltLogItem(item);
+                OnAddCobaltLogItem(mLog.Items[i]);
             }
 
             listView.EndUpdate();
