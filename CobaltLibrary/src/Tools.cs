@@ -81,15 +81,15 @@ namespace CobaltLibrary
 		public static string GetDriveLabel(string DriveFolder)
 		{
 			DriveInfo info = new DriveInfo(DriveFolder);
-			string item = "";
+			string label = "";
 
 			try
 			{
-				item = info.VolumeLabel;
+				label = info.VolumeLabel;
 			}
 			catch { }
 
-			return item;
+			return label;
 		}
 	}
 }
