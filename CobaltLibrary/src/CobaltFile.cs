@@ -543,10 +543,10 @@ namespace CobaltLibrary
 						b.Name = BACKUP.Attributes.GetNamedItem("Name").Value;
 						b.Description = BACKUP.Attributes.GetNamedItem("Description").Value;
 						b.BackupTarget.Path = BACKUP.Attributes.GetNamedItem("TargetPath").Value;
-						// Dates are saved in the sortable form, which reads the same in every culture.
 						b.BackupTarget.VolumeSerialNumber = uint.Parse(BACKUP.Attributes.GetNamedItem("TargetVolumeSerial").Value);
 						b.BackupTarget.UseVolumeSerial = (BACKUP.Attributes.GetNamedItem("AutoUpdatePathUsingVolumeSerial").Value.ToLower().Equals("true"));
 						b.Interval = (CobaltLibrary.Types.BackupInterval)Enum.Parse(b.Interval.GetType(), BACKUP.Attributes.GetNamedItem("Interval").Value);
+						// Dates are saved in the sortable form, which reads the same in every culture.
 						b.StartDate = ParseDate(BACKUP.Attributes.GetNamedItem("StartDate").Value);
 						b.ScheduledTime = ParseDate(BACKUP.Attributes.GetNamedItem("ScheduledTime").Value);
 						b.LastCompleted = ParseDate(BACKUP.Attributes.GetNamedItem("LastCompleted").Value);
